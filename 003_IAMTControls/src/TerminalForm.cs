@@ -72,7 +72,7 @@ namespace IAMTControls
         void BootFromImage()
         {
             AmtImageReboot option = system.ImageOptions;
-            bool cd = option == AmtImageReboot.cdrom || option == AmtImageReboot.iderCdrom || option == AmtImageReboot.UpdateCdAndReboot;
+            bool cd = option == AmtImageReboot.cdrom || option == AmtImageReboot.iderCdrom;
             string image = option == AmtImageReboot.floppy ? "/dev/fd0" : option == AmtImageReboot.cdrom ? "/dev/cdrom"
                 : (string)Application.UserAppDataRegistry.GetValue(cd ? "CdromRedirect" : "FloppyRedirect");
             try

@@ -134,7 +134,7 @@ namespace IAMTRemoteStack
             lock (probes)
             {
                 foreach (WebRequest probe in probes)
-                    { }
+                    probe.Abort();
             }
         }
 

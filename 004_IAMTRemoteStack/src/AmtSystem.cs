@@ -48,7 +48,7 @@ namespace IAMTRemoteStack
 
     public enum AmtRemoteControlOptionSelected { REMOTE_POWER_ON, REMOTE_POWER_OFF, BOOT_TO_BIOS, REMOTE_CYCLE, REMOTE_RESET }
 
-    public enum AmtImageReboot { none, floppy, cdrom, iderFloppy, iderCdrom, UpdateFloppyAndReboot, UpdateCdAndReboot }
+    public enum AmtImageReboot { none, floppy, cdrom, iderFloppy, iderCdrom, UpdateFloppyAndReboot = iderFloppy, UpdateCdAndReboot = iderCdrom }
 
     public enum AmtRebootOption { none, useBios, hardReset, powerCycle, powerUp }
 

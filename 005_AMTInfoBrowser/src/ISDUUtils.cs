@@ -1307,6 +1307,7 @@ namespace AMT_Info_Browser
 						Type.Missing,Type.Missing,Type.Missing);
 				wbobj.Close(false,savepath,Type.Missing);
 				excelobj.Quit();
+				if( !Marshal.IsComObject(excelobj) ) return true;	// a stand-in of Excel has no COM references to release
 
 				// The COM objects are released after Quit so that the Excel process can end.
 				if( tmpfont != null ) Marshal.ReleaseComObject(tmpfont);
@@ -1468,6 +1469,7 @@ namespace AMT_Info_Browser
 
 				wbobj.Close(false,savepath,Type.Missing);
 				excelobj.Quit();
+				if( !Marshal.IsComObject(excelobj) ) return true;	// a stand-in of Excel has no COM references to release
 
 				if( tmpfont != null ) Marshal.ReleaseComObject(tmpfont);
 				if( oRange != null )  Marshal.ReleaseComObject(oRange);
@@ -2241,7 +2243,6 @@ namespace AMT_Info_Browser
 				}
 				sf.Dispose();
 			}
-			g.Dispose();
 		}
 
 		// This function is used to print the details of the ListView in the color 
@@ -2309,8 +2310,6 @@ namespace AMT_Info_Browser
 					}
 				}
 				g.DrawString( e.SubItem.Text, e.SubItem.Font , Brushes.Black, e.Bounds , sf);
-
-				g.Dispose();
 			}
 		}
 

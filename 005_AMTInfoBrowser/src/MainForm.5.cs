@@ -390,8 +390,5 @@ namespace AMT_Info_Browser
             public int max;
             public int min;
         }
-
-        //Delegate to manage GUI events
-        private delegate void SetTextCallback(string text);
     }
 }

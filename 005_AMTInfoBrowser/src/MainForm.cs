@@ -53,6 +53,8 @@ namespace AMT_Info_Browser
                 splitContainer1.Panel2.Controls.Add(NetWorkDiscoveryPanel);
                 splitContainer1.Panel2.Controls.RemoveAt(0);
             }
+            // Mono's TreeView selects no node by itself (Windows selects the first one).
+            treeView1.SelectedNode = rootNode;
         }
 
         private void SystemStateChangedHandler(AmtSystem system, AmtSystemObjState state, bool ider, bool sol)

@@ -15,7 +15,8 @@ namespace AMT_Info_Browser
         [STAThread]
         static void Main(string[] args)
         {
-
+            Application.ThreadException += new ThreadExceptionEventHandler(ExceptionSink);
+            AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(UnhandledExceptionEventSink);
             Application.Run(new MainForm());
         }
 

@@ -5,12 +5,10 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
-using System.Xml.Linq;
 
 namespace AmtDevice
 {
@@ -19,6 +17,14 @@ namespace AmtDevice
         partial void StartRedirection(DeviceModel model, IPAddress address, int port)
         {
             new RedirectionServer(model).Start(address, port);
+        }
+    }
+
+    public partial class SoapServer
+    {
+        partial void RegisterRedirectionService()
+        {
+            Register("RedirectionService", "GetRedirectionListenerState", (r, m) => new[] { Status(r, 0), Out(r, "Enabled", RedirectionServer.Listening) });
         }
     }
 

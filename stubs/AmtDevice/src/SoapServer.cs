@@ -25,6 +25,7 @@ namespace AmtDevice
         partial void RegisterCircuitBreakerService();
         partial void RegisterStorageService();
         partial void RegisterRemoteControlService();
+        partial void RegisterRedirectionService();
 
         public SoapServer(DeviceModel model, string address, int port)
         {
@@ -36,6 +37,7 @@ namespace AmtDevice
             RegisterCircuitBreakerService();
             RegisterStorageService();
             RegisterRemoteControlService();
+            RegisterRedirectionService();
         }
 
         /// <summary>

@@ -12,9 +12,9 @@ using System.Text;
 
 namespace Microsoft.Office.Interop.Excel
 {
-    public enum XlPlatform { xlMacintosh = 1, xlWindows = 2, xlMSDOS = 3 }
+    public enum XlPlatform { xlWindows = 2 }
 
-    public enum XlSaveAsAccessMode { xlNoChange = 1, xlShared = 2, xlExclusive = 3 }
+    public enum XlSaveAsAccessMode { xlNoChange = 1 }
 
     public interface _Workbook
     {
@@ -192,11 +192,6 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        public int Count
-        {
-            get { return sheets.Count; }
-        }
-
         internal Worksheet Add(string name)
         {
             Worksheet sheet = new Worksheet(name);
@@ -349,7 +344,7 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         // The value of the first cell.
-        public object Value
+        internal object Value
         {
             get { return sheet.Get(row, col); }
         }
