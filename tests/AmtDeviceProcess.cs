@@ -22,12 +22,12 @@ namespace AMT_Info_Browser.Tests
         public string Password { get; private set; }
         public string ConfigPath { get; private set; }
 
-        public AmtDeviceProcess(string config = null, string user = "admin", string password = "Admin!123")
+        public AmtDeviceProcess(string config = null, string user = "admin", string password = "Admin!123", int port = 0)
         {
             ConfigPath = config ?? SamplePath;
             User = user;
             Password = password;
-            Port = FreePortPair();
+            Port = port != 0 ? port : FreePortPair();
             ProcessStartInfo info = new ProcessStartInfo("mono", string.Format("\"{0}\" --address 127.0.0.1 --port {1} --user \"{2}\" --password \"{3}\" --config \"{4}\"",
                 Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AmtDevice.exe"), Port, user, password, ConfigPath));
             info.UseShellExecute = false;

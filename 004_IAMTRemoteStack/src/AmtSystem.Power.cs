@@ -6,7 +6,7 @@ namespace IAMTRemoteStack
     {
         /// <summary>
         /// Power states by their index in the 17-entry system power state table; the other
-        /// names the program uses are aliases.
+        /// names the program uses are aliases (a powered-down system is in S5, soft off).
         /// </summary>
         public enum AmtPowerStates
         {
@@ -17,8 +17,8 @@ namespace IAMTRemoteStack
             PwrUnknown = 16,
             PowerOn = system_On,
             SleepingDeep = system_SoftOff,
-            Off = system_Off,
-            PowerOff = system_Off
+            Off = system_SoftOff,
+            PowerOff = system_SoftOff
         }
 
         // The state each table entry (S0, S1, S2, S3, S4, S5, S4/S5, OFF, S1/S3, S1/S4, OFF, ON, OFF, ...) belongs to.

@@ -23,7 +23,8 @@ namespace IAMTRemoteStack
         connected = PROVISIONED,
         Enabled = PROVISIONED,
         Listening = PROVISIONED,
-        Unauthorized = 3
+        // A refused login leaves the system not connected, so it can be connected again.
+        Unauthorized = NONE
     }
 
     public enum AmtCallStatus : uint

@@ -492,8 +492,8 @@ namespace AMT_Info_Browser
 			CircuitBreakerFilterType filter;
 			string alwTCP = "AlRan";
 			filter = new CircuitBreakerFilterType();
-			// Every range filter built here gets the same name "AlRan", whatever its bounds.
-			filter.FilterName = alwTCP;
+			// The range name embeds both bounds, for example "AlRan3260-3270".
+			filter.FilterName = alwTCP + minDropPort.ToString() + "-" + maxDropPort.ToString();
 			filter.FilterDirection = 0;
 			filter.FilterProfile = 3;
 			filter.FilterPacket = new CircuitBreakerPacketType();

@@ -907,6 +907,7 @@ namespace AMT_Info_Browser
 						amtComputer.Disconnect();
 						RemoveDetails();
 						rootNode.Nodes.Remove(treeNode);
+						treeView1.SelectedNode = treeView1.SelectedNode ?? rootNode;
 					}
 				}
 			}
@@ -943,9 +944,8 @@ namespace AMT_Info_Browser
 					{
 						return;
 					}
-                    // The radios offer only the change away from the current state. A system that
-                    // is off enables Turnoffradio, exactly as shown.
-                    if (connectedSelectedSystem.GetSystemPowerState()== AmtSystem.AmtPowerStates.Off)
+                    // The radios offer only the change away from the current state.
+                    if (connectedSelectedSystem.GetSystemPowerState()!= AmtSystem.AmtPowerStates.Off)
                     {
                         Turnonradio.Enabled = false;
                         Turnoffradio.Enabled = true;

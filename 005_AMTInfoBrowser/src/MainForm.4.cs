@@ -317,7 +317,7 @@ namespace AMT_Info_Browser
                     {
                         policy.FilterCreationHandles[iFilterNo] =
                             computer.CircuitBreaker.CircuitBreakerCreateFilter(
-                            ISDUUtils.GetFilterToDropPortOnTCP(computer, ObjDropRange[i].min, ObjDropRange[i].max));
+                            ISDUUtils.GetFilterToAllowPortOnTCP(computer, ObjDropRange[i].min, ObjDropRange[i].max));
                         iFilterNo += 1;
                     }
                 }

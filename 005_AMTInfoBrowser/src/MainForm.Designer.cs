@@ -1721,7 +1721,7 @@ namespace AMT_Info_Browser
         }
         private void SetRemoteControlTabOptions(uint optionIndex)
         {
-            AmtSystem computer = (AmtSystem)treeView1.SelectedNode.Tag;
+            AmtSystem computer = (AmtSystem)treeView1.SelectedNode?.Tag;
             if (computer == null)
             {
                 return;
@@ -1993,6 +1993,7 @@ namespace AMT_Info_Browser
                 computer.Disconnect();
                 RemoveDetails();
                 rootNode.Nodes.Remove(selectedNode);
+                treeView1.SelectedNode = treeView1.SelectedNode ?? rootNode; // Mono selects no node after the last one is removed
             }
         }
 

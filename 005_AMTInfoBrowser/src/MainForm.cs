@@ -995,6 +995,7 @@ namespace AMT_Info_Browser
             RemoveDetails();
             // The tree node is removed last, after the details have been cleared.
             rootNode.Nodes.Remove(tnod);
+            treeView1.SelectedNode = treeView1.SelectedNode ?? rootNode;
         }
         #endregion Methods
     }

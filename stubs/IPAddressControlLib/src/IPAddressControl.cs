@@ -81,12 +81,14 @@ namespace IPAddressControlLib
             }
         }
 
-        // Digits only; a dot, or a full field, moves on to the next octet.
+        // Digits only; a dot after typed digits, or a full field, moves on to the next octet.
         private void Field_KeyPress(object sender, KeyPressEventArgs e)
         {
+            TextBox field = (TextBox)sender;
             if (e.KeyChar == '.')
             {
-                MoveNext((TextBox)sender);
+                if (field.Text.Length > 0 && field.SelectionLength == 0)
+                    MoveNext(field);
                 e.Handled = true;
             }
             else if (!char.IsDigit(e.KeyChar) && !char.IsControl(e.KeyChar))

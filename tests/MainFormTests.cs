@@ -1,0 +1,333 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Windows.Forms;
+using IAMTRemoteStack;
+using Xunit;
+
+namespace AMT_Info_Browser.Tests
+{
+    /// <summary>
+    /// The jobs of the main window, driven through its handlers as a user's clicks reach them,
+    /// against the device stand-in; modal dialogs are answered by the harness.
+    /// </summary>
+    public class MainFormTests
+    {
+        static string Temp(string name) { return Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + name); }
+
+        [Fact]
+        public void ClosingSavesTheSystemsAndTheNextStartBringsThemBack()
+        {
+            using (MainFormHarness h = new MainFormHarness())
+            {
+                Assert.Equal(h.Form.rootNode, h.Tree.Nodes.Cast<TreeNode>().Single());
+                Assert.True(h.Get<Panel>("NetWorkDiscoveryPanel").Visible);
+                h.AddSystem();
+                h.Form.Close();
+                using (MainForm next = new MainForm())
+                {
+                    next.Show();
+                    AmtSystem back = (AmtSystem)next.rootNode.Nodes.Cast<TreeNode>().Single().Tag;
+                    Assert.Equal(new object[] { h.Device.Host, h.Device.Port, h.Device.User }, new object[] { back.HostName, back.Port, back.Username });
+                    next.Close();
+                }
+            }
+        }
+
+        [Fact]
+        public void AddComputerDialogRefusesAnEmptyUserThenResolvesTheHostAndAddsIt()
+        {
+            using (MainFormHarness h = new MainFormHarness())
+            {
+                int tries = 0;
+                h.Answer = f =>
+                {
+                    AddSystemForm add = f as AddSystemForm;
+                    if (add == null) return DialogResult.OK;
+                    if (tries++ > 1) return DialogResult.None;
+                    add.Hostname = "localhost";
+                    add.Username = tries == 1 ? "" : "admin";
+                    add.Password = "Admin!123";
+                    f.BeginInvoke((Action)((Button)f.Controls.Find("okButton", true)[0]).PerformClick);
+                    return DialogResult.None;
+                };
+                h.Get<ToolStripMenuItem>("AddIntelAMTToolStripMenuItem").PerformClick();
+                Assert.Equal(new[] { h.Dialogs[0], MainFormHarness.Res("Enterusernamemsg") }, h.Dialogs.Take(2));
+                AmtSystem added = (AmtSystem)h.Form.rootNode.Nodes.Cast<TreeNode>().Single().Tag;
+                Assert.Contains(IPAddress.Parse(added.HostName), Dns.GetHostAddresses("localhost"));
+                Assert.Equal(new object[] { 16992, "admin" }, new object[] { added.Port, added.Username });
+            }
+        }
+
+        [Fact]
+        public void ConnectAndDisconnectByTheButtonAndTheTreeMenuAndAWrongPasswordStaysNotConnected()
+        {
+            using (MainFormHarness h = new MainFormHarness(16992))
+            {
+                h.AddSystem("wrong", "localhost");
+                Assert.Equal(AmtSystemObjState.notConnected, h.Connect().state);
+                Assert.Equal(MainFormHarness.Res("Connectbutton"), h.Text("Connectbutton"));
+
+                TreeNode node = h.AddSystem();
+                Assert.Equal(AmtSystemObjState.Connected, h.Connect().state);
+                Assert.Equal(MainFormHarness.Res("Disconnectbutton"), h.Text("Connectbutton"));
+                h.Call("btnConnect_Click");
+                Assert.Equal(AmtSystemObjState.notConnected, ((AmtSystem)node.Tag).state);
+                Assert.Equal(MainFormHarness.Res("Versionunknownlbl"), h.Text("Versionunknownlbl"));
+
+                h.Call("connectToolStripMenuItem1_Click");
+                h.WaitFor(() => ((AmtSystem)node.Tag).state == AmtSystemObjState.Connected && h.Text("Versionunknownlbl") == "3.2.1", "connected by the tree menu");
+                h.Call("disconnectToolStripMenuItem1_Click");
+                Assert.Equal(AmtSystemObjState.notConnected, ((AmtSystem)node.Tag).state);
+                Assert.Equal(MainFormHarness.Res("Connectbutton"), h.Text("Connectbutton"));
+                Assert.Empty(h.Dialogs);
+            }
+        }
+
+        [Fact]
+        public void RemoveComputerByTheTreeMenuAndByTheDeleteKey()
+        {
+            using (MainFormHarness h = new MainFormHarness())
+            {
+                TreeNode node = h.AddConnected();
+                h.Call("removeComputerToolStripMenuItem_Click");
+                Assert.Empty(h.Form.rootNode.Nodes);
+                Assert.Equal(AmtSystemObjState.notConnected, ((AmtSystem)node.Tag).state);
+
+                h.AddSystem();
+                h.Answer = f => DialogResult.Yes;
+                h.Call("treeView1_KeyDown", null, new KeyEventArgs(Keys.Delete));
+                Assert.Equal(new[] { MainFormHarness.Res("Removeselectitemmsg") }, h.Dialogs);
+                Assert.Empty(h.Form.rootNode.Nodes);
+            }
+        }
+
+        [Fact]
+        public void ConnectionTabShowsTheDeviceAndTheAccountsDialogAndStaticAddressReachTheDevice()
+        {
+            using (MainFormHarness h = new MainFormHarness())
+            {
+                AmtSystem system = (AmtSystem)h.AddConnected().Tag;
+                Assert.Equal(new[] { "3.2.1", "NW.2.29.0315", system.WebURL },
+                    new[] { h.Text("Versionunknownlbl"), h.Text("BIOSversionunknownlabel"), h.Text("linkHTTPInterface") });
+                int accounts = system.SecurityAdmin.GetUserAclEntries().Length;
+                Assert.Contains(accounts.ToString(), h.Text("Useraccunknownlabel"));
+
+                h.Answer = f =>
+                {
+                    if (!(f is AccessControlSetupForm)) return DialogResult.Cancel;
+                    f.Controls.Find("accountUsernameTextBox", true)[0].Text = "operator7";
+                    f.Controls.Find("accountPasswordMaskedTextBox", true)[0].Text = "Op!7secret";
+                    ((Button)f.Controls.Find("addButton", true)[0]).PerformClick();
+                    ((Button)f.Controls.Find("okButton", true)[0]).PerformClick();
+                    return DialogResult.None;
+                };
+                h.Call("btnViewUsrAcc_Click");
+                Assert.Contains("operator7", system.SecurityAdmin.GetUserAclEntries().Select(a => a.Username));
+
+                h.Answer = f => DialogResult.OK;
+                h.Get<RadioButton>("Networkradio2").Checked = true;
+                h.Get<Control>("txtIPAddr").Text = "10.1.2.3";
+                h.Get<Control>("txtSubnetMask").Text = "255.255.255.0";
+                h.Get<Control>("txtGateway").Text = "10.1.2.1";
+                h.Get<Control>("txtPrimaryDNS").Text = "10.1.2.1";
+                h.Get<Control>("txtSecondaryDNS").Text = "10.1.2.2";
+                h.Call("btnApplyNWSettings_Click");
+                Assert.Equal(new[] { MainFormHarness.Res("Reconnectsystempromt") }, h.Dialogs.Skip(1));
+                Assert.Empty(h.Form.rootNode.Nodes);
+            }
+        }
+
+        [Fact]
+        public void AssetTabListsTheDescribedHardwareAndNvramWriteReadEraseGoThroughTheFileDialogs()
+        {
+            using (MainFormHarness h = new MainFormHarness())
+            {
+                h.AddConnected();
+                Assert.Equal("NW-Q965M", h.Text("txtMBProduct"));
+                Assert.Equal(new[] { "TS-2400 Dual Core", "TS-2400 Dual Core" }, h.Get<ListView>("lstviewCPUConfig").Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text));
+                Assert.Equal(new[] { "2048 MB", "1024 MB" }, h.Get<ListView>("lstviewMemory").Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text));
+                Assert.Equal(new[] { "152627 MB", "0 MB" }, h.Get<ListView>("DiskListView").Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text));
+
+                string source = Temp("note.txt"), copy = Temp("copy.txt");
+                File.WriteAllText(source, "kept in the device");
+                try
+                {
+                    h.Answer = f => MainFormHarness.FileAnswer(f, source);
+                    h.Call("btnWriteNVRAM_Click");
+                    h.Answer = f => MainFormHarness.FileAnswer(f, copy);
+                    h.Call("btnReadNVRAM_Click");
+                    Assert.Equal("kept in the device", File.ReadAllText(copy));
+                    h.Answer = f => DialogResult.OK;
+                    h.Call("btnEraseNVRAM_Click");
+                    h.Call("btnReadNVRAM_Click");
+                    Assert.Equal(new[] { MainFormHarness.Res("Erasesuccessmsg"), MainFormHarness.Res("NodataNVRAM") }, h.Dialogs.Skip(2));
+                }
+                finally { File.Delete(source); File.Delete(copy); }
+            }
+        }
+
+        [Fact]
+        public void EventLogRefreshClearFreezeAndExportThroughTheExcelStandIn()
+        {
+            using (MainFormHarness h = new MainFormHarness())
+            {
+                AmtSystem system = (AmtSystem)h.AddConnected().Tag;
+                ListView log = h.Get<ListView>("lstviewEventLog");
+                Assert.Equal(6, log.Items.Count);
+                string file = Temp("EventLog.xls");
+                try
+                {
+                    h.Answer = f => f.Text == MainFormHarness.Res("Exportcompletedmsgtle") ? DialogResult.OK : MainFormHarness.FileAnswer(f, file);
+                    h.Call("ExportData_Click");
+                    string[] lines = File.ReadAllLines(file);
+                    Assert.Equal("[Log Events]", lines[0]);
+                    Assert.Equal(string.Join("\t", log.Columns.Cast<ColumnHeader>().Select(c => c.Text)), lines[1]);
+                    Assert.Equal(string.Join("\t", log.Items[5].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text)), lines[7]);
+                }
+                finally { File.Delete(file); }
+
+                h.Call("btnStop_Click");
+                h.Call("btnClear_Click");
+                Assert.Empty(log.Items);
+                h.Call("btnRefresh_Click");
+                Assert.Empty(log.Items);
+                Assert.Equal(new[] { MainFormHarness.Res("Exportcompletedmsg") }, h.Dialogs.Skip(1));
+            }
+        }
+
+        [Fact]
+        public void SystemDefenseAppliesTheServicesDialogsPortsAndRefreshShowsThePolicy()
+        {
+            using (MainFormHarness h = new MainFormHarness())
+            {
+                AmtSystem system = (AmtSystem)h.AddConnected().Tag;
+                Assert.True(h.Get<RadioButton>("Norestrictionradio").Checked);
+                h.Get<CheckBox>("Nopingcheck").Checked = true;
+                h.Get<RadioButton>("Blockservicesradio").Checked = true;
+                h.Answer = f =>
+                {
+                    if (!(f is AMTServiceOptions)) return DialogResult.Cancel;
+                    ((CheckBox)f.Controls.Find("CheckHTTP", true)[0]).Checked = true;
+                    f.GetType().GetMethod("Submit_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(f, new object[] { null, EventArgs.Empty });
+                    return DialogResult.None;
+                };
+                h.Call("SelectDesiredAcess_Click");
+                Assert.Equal(new[] { "CommonPolicy" }, system.CircuitBreaker.GetCircuitBreakerPolicies().Select(p => p.Policy.PolicyName));
+                string[] names = system.CircuitBreaker.GetCircuitBreakerFilters().Select(f => f.Filter.FilterName).ToArray();
+                Assert.Contains("NoPing", names);
+                Assert.Contains(names, n => n.StartsWith("FltDrp") && n.EndsWith("80"));
+
+                h.Get<CheckBox>("Nopingcheck").Checked = false;
+                h.Get<RadioButton>("Norestrictionradio").Checked = true;
+                h.Call("btnNwPolicyRefreshButton_Click");
+                Assert.True(h.Get<CheckBox>("Nopingcheck").Checked && h.Get<RadioButton>("Blockservicesradio").Checked);
+
+                h.Get<RadioButton>("Nointernetradio").Checked = true;
+                h.Tree.SelectedNode.Checked = true;
+                h.Call("ApplyAllPolicy_Click");
+                Assert.True(system.CircuitBreaker.GetCircuitBreakerPolicies().Single().Policy.DefaultTXFilter.ActionDrop);
+                Assert.True(h.Get<RadioButton>("Nointernetradio").Checked);
+                Assert.Equal(1, h.Dialogs.Count);
+            }
+        }
+
+        [Fact]
+        public void RemoteControlReadsThePowerStateTurnsOffAndPowersUpAllCheckedSystems()
+        {
+            using (MainFormHarness h = new MainFormHarness())
+            {
+                AmtSystem system = (AmtSystem)h.AddConnected().Tag;
+                h.Get<TabControl>("Tabcontrol").SelectedIndex = 2;
+                h.Call("btnGetState_Click");
+                Assert.Equal(AmtSystem.AmtPowerStates.system_On.ToString(), h.Text("Currentstatelabel"));
+
+                h.Answer = f => DialogResult.Yes;
+                h.Get<CheckBox>("Bootimagecheck").Checked = false;
+                h.Get<RadioButton>("Turnoffradio").Checked = true;
+                h.Call("btnRemoteControl_Click");
+                Assert.Equal(MainFormHarness.Res("Powerdownconfirmation"), h.Dialogs.Single());
+                Assert.NotEqual(AmtSystem.AmtPowerStates.system_On, system.GetSystemPowerState());
+                Assert.Equal(system.GetSystemPowerState().ToString(), h.Text("Currentstatelabel"));
+
+                h.Call("btnGetState_Click");
+                h.Get<RadioButton>("Turnonradio").Checked = true;
+                h.Tree.SelectedNode.Checked = true;
+                h.Call("btnControlSelected_Click");
+                Assert.Equal(MainFormHarness.Res("Powerupconfirmationmsg2"), h.Dialogs.Last());
+                h.WaitFor(() => system.GetSystemPowerState() == AmtSystem.AmtPowerStates.system_On, "powered up");
+            }
+        }
+
+        [Fact]
+        public void EditMenuExportsTheCheckedSystemsAndFileMenuSavesAndLoadsThemAsXml()
+        {
+            using (MainFormHarness h = new MainFormHarness())
+            {
+                TreeNode node = h.AddConnected();
+                node.Checked = true;
+                string config = Temp("ExportData.xls"), serials = Temp("Serials.xls"), saved = Temp("computers.xml");
+                try
+                {
+                    h.Answer = f => MainFormHarness.FileAnswer(f, config);
+                    h.Get<ToolStripMenuItem>("exportConfigToolStripMenuItem").PerformClick();
+                    Assert.Equal("[System Info]", File.ReadLines(config).First());
+                    Assert.StartsWith(h.Device.Host + "\tTS-2400 Dual Core TS-2400 Dual Core \tNorthwind Computers\tNW-Q965M\tA01\tBB0042317755", File.ReadLines(config).ElementAt(2));
+                    h.Answer = f => MainFormHarness.FileAnswer(f, serials);
+                    h.Get<ToolStripMenuItem>("exportMotherBoardSerialNoToolStripMenuItem").PerformClick();
+                    Assert.Contains("BB0042317755", File.ReadAllText(serials));
+
+                    h.Answer = f => MainFormHarness.FileAnswer(f, saved);
+                    h.Call("saveComputersToolStripMenuItem_Click");
+                    h.Call("removeComputerToolStripMenuItem_Click");
+                    h.Call("loadComputersToolStripMenuItem_Click");
+                    AmtSystem loaded = (AmtSystem)h.Form.rootNode.Nodes.Cast<TreeNode>().Single().Tag;
+                    Assert.Equal(new object[] { h.Device.Host, h.Device.Port, h.Device.User }, new object[] { loaded.HostName, loaded.Port, loaded.Username });
+                }
+                finally { File.Delete(config); File.Delete(serials); File.Delete(saved); }
+            }
+        }
+
+        [Fact]
+        public void DiscoveryPanelListsFoundSystemsSharesTreeNodesAndEndsWithTheScan()
+        {
+            using (MainFormHarness h = new MainFormHarness())
+            {
+                AmtSystem inTree = (AmtSystem)h.AddConnected().Tag;
+                h.Form.GetType().GetField("bConnectionFlag", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(h.Form, true);
+                AmtDiscovery discovery = h.Get<AmtDiscovery>("discovery");
+                Action<AmtDiscovery.AmtDiscoveryEvent, AmtDiscovery.AmtDiscoveredComputer> raise = (e, c) => h.Call("AmtDiscoveryEventSinkEx", discovery, null, e, c);
+                raise(AmtDiscovery.AmtDiscoveryEvent.scanStarted, null);
+                Assert.True(h.Get<ProgressBar>("discoveryProgressBar").Visible);
+                raise(AmtDiscovery.AmtDiscoveryEvent.systemFound, new AmtDiscovery.AmtDiscoveredComputer(IPAddress.Parse("10.213.7.2"), "pc-two", "3.2.1"));
+                raise(AmtDiscovery.AmtDiscoveryEvent.systemFound, new AmtDiscovery.AmtDiscoveredComputer(null, h.Device.Host, "3.2.1"));
+                raise(AmtDiscovery.AmtDiscoveryEvent.systemFound, new AmtDiscovery.AmtDiscoveredComputer(null, h.Device.Host, "3.2.1"));
+                ListViewItem[] items = h.DiscoveryList.Items.Cast<ListViewItem>().ToArray();
+                Assert.Equal(new[] { "pc-two - 10.213.7.2-3.2.1", h.Device.Host + "-3.2.1" }, items.Select(i => i.Text));
+                Assert.Equal(new[] { MainFormHarness.Res("Connectionstatus3"), MainFormHarness.Res("Connectionstatus1") }, items.Select(i => i.SubItems[1].Text));
+                Assert.Same(inTree, items[1].Tag);
+                raise(AmtDiscovery.AmtDiscoveryEvent.scanCompleted, null);
+                Assert.False(h.Get<ProgressBar>("discoveryProgressBar").Visible);
+
+                items[1].Selected = true;
+                h.Call("discoveryListView_DoubleClick");
+                Assert.Equal(AmtSystemObjState.notConnected, inTree.state);
+                Assert.Equal(MainFormHarness.Res("Connectionstatus3"), items[1].SubItems[1].Text);
+            }
+        }
+
+        [Fact]
+        public void AboutShowsTheProgramNameAndVersion()
+        {
+            using (MainFormHarness h = new MainFormHarness())
+            {
+                string[] texts = null;
+                h.Answer = f => { texts = new[] { f.Controls.Find("productLabel", true)[0].Text, f.Controls.Find("versionLabel", true)[0].Text }; return DialogResult.OK; };
+                h.Get<ToolStripMenuItem>("aboutToolStripMenuItem").PerformClick();
+                Assert.Contains("AMT Info Browser", texts[0]);
+                Assert.Contains(ISDUUtils.AppVersion, texts[1]);
+            }
+        }
+    }
+}
