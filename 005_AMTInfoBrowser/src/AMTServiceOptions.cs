@@ -297,10 +297,11 @@ namespace AMT_Info_Browser
                 customGroupBox1.Text = Program.m_ResourceManager.GetString("customGroupBox1");
                 Selectserviceslabel.Text = Program.m_ResourceManager.GetString("Selectserviceslabel");
                 this.Text = Program.m_ResourceManager.GetString("AMTServiceOptions2");
-                // Each range is written as min-max, e.g. min 100 and max 150 give "100-150".
+                // Each range is written as min-max, e.g. min 100 and max 150 give "100-150"; ranges
+                // are separated by commas.
                 for (i = 0; i < DropFilterRange; i++)
                 {
-                    portRange += ObjForm.ObjDropRange[i].min + "-" + ObjForm.ObjDropRange[i].max;
+                    portRange += (i > 0 ? "," : "") + ObjForm.ObjDropRange[i].min + "-" + ObjForm.ObjDropRange[i].max;
                 }
                 CheckDHCP.Visible = false;
                 CheckDNS.Visible = false;
@@ -329,7 +330,7 @@ namespace AMT_Info_Browser
                 CheckDNS.Checked = true;
                 for (i = 0; i < DropFilterRange; i++)
                 {
-                    portRange += ObjForm.ObjDropRange[i].min + "-" + ObjForm.ObjDropRange[i].max;
+                    portRange += (i > 0 ? "," : "") + ObjForm.ObjDropRange[i].min + "-" + ObjForm.ObjDropRange[i].max;
                 }
             }
 

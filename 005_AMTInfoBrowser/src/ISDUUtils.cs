@@ -1289,7 +1289,7 @@ namespace AMT_Info_Browser
 				if( bb != null )
 				{
 					// Get the current line
-					wsobj.Cells[wsobj.UsedRange.Rows.Count+iRowCount,indexColumn] = bb.SerialNumber;
+					wsobj.Cells[wsobj.UsedRange.Rows.Count+Math.Min(iRowCount,1),indexColumn] = bb.SerialNumber;
 					indexColumn ++;
 					iRowCount++;
 				}
@@ -1718,8 +1718,8 @@ namespace AMT_Info_Browser
 			FileStream mFile = null;
 			if( DialogResult.OK != openFileDialog1.ShowDialog())
 				return;
-			// The path is split on backslashes and the last piece is kept as the bare file name.
-			char[] splitter = {'\\','\\'};
+			// The path is split on directory separators and the last piece is kept as the bare file name.
+			char[] splitter = {'\\',Path.DirectorySeparatorChar};
 			String[] tmpArray = openFileDialog1.FileName.Split(splitter);
 			String fileName = tmpArray[tmpArray.Length-1];
 
