@@ -13,7 +13,8 @@ namespace AMT_Info_Browser.Tests
     /// <summary>
     /// The main window shown beside a device stand-in, with the program's registry values kept apart
     /// (the saved systems are set aside and the first-run flag set, both restored on Dispose).
-    /// Modal dialogs are answered by <see cref="Answer"/> (default: Cancel) and listed in Dialogs.
+    /// Modal dialogs are answered by <see cref="Answer"/> (default: Cancel) and listed in Dialogs;
+    /// one still open after <see cref="DialogSeconds"/> is closed with Cancel and fails the test.
     /// </summary>
     public sealed class MainFormHarness : IDisposable
     {
@@ -25,7 +26,9 @@ namespace AMT_Info_Browser.Tests
         readonly System.Windows.Forms.Timer watcher = new System.Windows.Forms.Timer();
         static readonly string[] Values = { "SystemDefenceSystems", "AddSystemDefaultHost", "AddSystemDefaultUser", "AddSystemDefaultPass", "CdromRedirect", "FloppyRedirect", ISDUUtils.AppVersion };
         readonly object[] saved;
-        readonly HashSet<Form> seen = new HashSet<Form>();
+        readonly Dictionary<Form, DateTime> seen = new Dictionary<Form, DateTime>();
+        readonly List<string> unanswered = new List<string>();
+        public const int DialogSeconds = 20;
 
         public MainFormHarness(int port = 0)
         {
@@ -33,6 +36,10 @@ namespace AMT_Info_Browser.Tests
             saved = Values.Select(v => key.GetValue(v)).ToArray();
             key.DeleteValue("SystemDefenceSystems", false);
             key.SetValue(ISDUUtils.AppVersion, "1");
+            // Mono's file dialog opens in the folder it used last (~/.mono/mwf_config), which an
+            // earlier run may have removed; it then cannot take a path.
+            Type config = typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig");
+            if (config != null) config.GetMethod("SetValue", Any).Invoke(null, new object[] { "FileDialog", "LastFolder", System.IO.Path.GetTempPath() });
             Device = new AmtDeviceProcess(port: port);
             Form = new MainForm();
             watcher.Interval = 100;
@@ -41,7 +48,14 @@ namespace AMT_Info_Browser.Tests
                 foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f != Form && f.Modal).ToArray())
                 {
                     FieldInfo message = dialog.GetType().GetField("msgbox_text", Any);
-                    if (seen.Add(dialog)) Dialogs.Add(message != null ? (string)message.GetValue(dialog) : dialog.Text);
+                    string title = message != null ? (string)message.GetValue(dialog) : dialog.Text;
+                    if (!seen.ContainsKey(dialog)) { seen[dialog] = DateTime.Now; Dialogs.Add(title); }
+                    if (DateTime.Now - seen[dialog] > TimeSpan.FromSeconds(DialogSeconds))
+                    {
+                        unanswered.Add(title);
+                        dialog.DialogResult = DialogResult.Cancel;
+                        continue;
+                    }
                     DialogResult answer = Answer(dialog);
                     if (answer != DialogResult.None) dialog.DialogResult = answer;
                 }
@@ -92,9 +106,9 @@ namespace AMT_Info_Browser.Tests
         }
 
         /// <summary>Adds the stand-in as the program adds a computer and selects its node.</summary>
-        public TreeNode AddSystem(string password = null, string host = null)
+        public TreeNode AddSystem(string password = null, string host = null, bool remember = false)
         {
-            AmtSystem system = new AmtSystem(host ?? Device.Host, Device.Port, Device.User, password ?? Device.Password, false, false);
+            AmtSystem system = new AmtSystem(host ?? Device.Host, Device.Port, Device.User, password ?? Device.Password, remember, false);
             Call("AddComputer", system);
             TreeNode node = Form.rootNode.Nodes.Cast<TreeNode>().Single(n => n.Tag == system);
             Tree.SelectedNode = node;
@@ -130,6 +144,7 @@ namespace AMT_Info_Browser.Tests
             RegistryKey key = Application.UserAppDataRegistry;
             for (int i = 0; i < Values.Length; i++)
                 if (saved[i] != null) key.SetValue(Values[i], saved[i]); else key.DeleteValue(Values[i], false);
+            Assert.True(unanswered.Count == 0, "not answered within " + DialogSeconds + " s: " + string.Join(", ", unanswered));
         }
     }
 }

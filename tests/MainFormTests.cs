@@ -16,6 +16,13 @@ namespace AMT_Info_Browser.Tests
     {
         static string Temp(string name) { return Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + name); }
 
+        /// <summary>File > Print > Policies for the checked systems; the print dialog is cancelled, the text stays.</summary>
+        static string PrintPolicies(MainFormHarness h)
+        {
+            h.Get<ToolStripMenuItem>("PrintPoliciesToolStripMenuItem").PerformClick();
+            return (string)typeof(ISDUUtils).GetField("strAssetsAndPoliciesToPrint", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+        }
+
         [Fact]
         public void ClosingSavesTheSystemsAndTheNextStartBringsThemBack()
         {
@@ -69,9 +76,12 @@ namespace AMT_Info_Browser.Tests
                 Assert.Equal(AmtSystemObjState.notConnected, h.Connect().state);
                 Assert.Equal(MainFormHarness.Res("Connectbutton"), h.Text("Connectbutton"));
 
-                TreeNode node = h.AddSystem();
+                TreeNode node = h.AddSystem(remember: true);
                 Assert.Equal(AmtSystemObjState.Connected, h.Connect().state);
                 Assert.Equal(MainFormHarness.Res("Disconnectbutton"), h.Text("Connectbutton"));
+                // The rebuilt system keeps "Remember password"; the discovery panel's box stays empty.
+                Assert.True(((AmtSystem)node.Tag).RememberPassword);
+                Assert.Equal(new[] { h.Device.Password, "" }, new[] { h.Text("txtPassword"), h.Text("passwordTextBox") });
                 h.Call("btnConnect_Click");
                 Assert.Equal(AmtSystemObjState.notConnected, ((AmtSystem)node.Tag).state);
                 Assert.Equal(MainFormHarness.Res("Versionunknownlbl"), h.Text("Versionunknownlbl"));
@@ -114,17 +124,33 @@ namespace AMT_Info_Browser.Tests
                 int accounts = system.SecurityAdmin.GetUserAclEntries().Length;
                 Assert.Contains(accounts.ToString(), h.Text("Useraccunknownlabel"));
 
+                // User Accounts lists the accounts and, by "View Permissions...", an account's realms, read-only.
+                string listed = null, realms = null;
                 h.Answer = f =>
                 {
-                    if (!(f is AccessControlSetupForm)) return DialogResult.Cancel;
-                    f.Controls.Find("accountUsernameTextBox", true)[0].Text = "operator7";
-                    f.Controls.Find("accountPasswordMaskedTextBox", true)[0].Text = "Op!7secret";
-                    ((Button)f.Controls.Find("addButton", true)[0]).PerformClick();
-                    ((Button)f.Controls.Find("okButton", true)[0]).PerformClick();
+                    if (f is UserPermissionsForm)
+                    {
+                        CheckedListBox list = (CheckedListBox)f.Controls.Find("realmsCheckedListBox", true)[0];
+                        list.SetItemChecked(0, !list.GetItemChecked(0));
+                        realms = string.Join(" ", list.CheckedItems.Cast<object>()) + (f.Controls.Find("okButton", true)[0].Visible ? " and OK" : "");
+                        return DialogResult.Cancel;
+                    }
+                    if (!(f is AccessControlSetupForm) || realms != null) return DialogResult.Cancel;
+                    if (listed == null)
+                    {
+                        ListView view = (ListView)f.Controls.Find("accountsListView", true)[0];
+                        listed = string.Join(" ", view.Items.Cast<ListViewItem>().Select(i => i.Text)) + (f.Controls.Find("addButton", true)[0].Visible ? " and Add" : "");
+                        view.Items[0].Selected = true;
+                        f.BeginInvoke((Action)((Button)f.Controls.Find("setPermissionsButton", true)[0]).PerformClick);
+                    }
                     return DialogResult.None;
                 };
+                Func<string> onDevice = () => string.Join(";", system.SecurityAdmin.GetUserAclEntries().Select(a => a.Username + " " + string.Join(" ", a.Realms)));
+                string before = onDevice();
                 h.Call("btnViewUsrAcc_Click");
-                Assert.Contains("operator7", system.SecurityAdmin.GetUserAclEntries().Select(a => a.Username));
+                Assert.Equal("helpdesk " + realms, before);
+                Assert.Equal("helpdesk", listed);
+                Assert.Equal(before, onDevice());
 
                 h.Answer = f => DialogResult.OK;
                 h.Get<RadioButton>("Networkradio2").Checked = true;
@@ -134,7 +160,7 @@ namespace AMT_Info_Browser.Tests
                 h.Get<Control>("txtPrimaryDNS").Text = "10.1.2.1";
                 h.Get<Control>("txtSecondaryDNS").Text = "10.1.2.2";
                 h.Call("btnApplyNWSettings_Click");
-                Assert.Equal(new[] { MainFormHarness.Res("Reconnectsystempromt") }, h.Dialogs.Skip(1));
+                Assert.Equal(new[] { MainFormHarness.Res("Reconnectsystempromt") }, h.Dialogs.Skip(2));
                 Assert.Empty(h.Form.rootNode.Nodes);
             }
         }
@@ -204,12 +230,15 @@ namespace AMT_Info_Browser.Tests
             {
                 AmtSystem system = (AmtSystem)h.AddConnected().Tag;
                 Assert.True(h.Get<RadioButton>("Norestrictionradio").Checked);
+                h.Tree.SelectedNode.Checked = true;
+                Assert.EndsWith("Policy Name: No Policies are active.\n\n", PrintPolicies(h));
                 h.Get<CheckBox>("Nopingcheck").Checked = true;
                 h.Get<RadioButton>("Blockservicesradio").Checked = true;
                 h.Answer = f =>
                 {
                     if (!(f is AMTServiceOptions)) return DialogResult.Cancel;
-                    ((CheckBox)f.Controls.Find("CheckHTTP", true)[0]).Checked = true;
+                    foreach (CheckBox box in MainFormHarness.All(f).OfType<CheckBox>()) box.Checked = box.Name == "CheckHTTP" || box.Name == "CheckFTP";
+                    f.Controls.Find("BlockPorts", true)[0].Text = "9000-9010";
                     f.GetType().GetMethod("Submit_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(f, new object[] { null, EventArgs.Empty });
                     return DialogResult.None;
                 };
@@ -223,13 +252,23 @@ namespace AMT_Info_Browser.Tests
                 h.Get<RadioButton>("Norestrictionradio").Checked = true;
                 h.Call("btnNwPolicyRefreshButton_Click");
                 Assert.True(h.Get<CheckBox>("Nopingcheck").Checked && h.Get<RadioButton>("Blockservicesradio").Checked);
+                Assert.Contains("Policy Name: CommonPolicy\n", PrintPolicies(h));
+                string shown = null;
+                h.Answer = f =>
+                {
+                    if (f is AMTServiceOptions)
+                        shown = string.Join(",", MainFormHarness.All(f).OfType<CheckBox>().Where(b => b.Checked && b.Visible).Select(b => b.Name).OrderBy(n => n)) + " " + f.Controls.Find("BlockPorts", true)[0].Text;
+                    return DialogResult.Cancel;
+                };
+                h.Call("SelectDesiredAcess_Click");
+                Assert.Equal("CheckFTP,CheckHTTP 9000-9010", shown);
 
                 h.Get<RadioButton>("Nointernetradio").Checked = true;
                 h.Tree.SelectedNode.Checked = true;
                 h.Call("ApplyAllPolicy_Click");
                 Assert.True(system.CircuitBreaker.GetCircuitBreakerPolicies().Single().Policy.DefaultTXFilter.ActionDrop);
                 Assert.True(h.Get<RadioButton>("Nointernetradio").Checked);
-                Assert.Equal(1, h.Dialogs.Count);
+                Assert.Empty(h.Dialogs.Where(d => d != MainFormHarness.Res("AMTServiceOptions2") && d != "Print"));
             }
         }
 

@@ -157,22 +157,23 @@ namespace AMT_Info_Browser.Tests
             Guid platform = Guid.NewGuid();
             byte[] pet = new byte[47];
             platform.ToByteArray().CopyTo(pet, 0);
-            BitConverter.GetBytes((ushort)0x1234).CopyTo(pet, 16);
+            // An agent sends its numbers most significant byte first: sequence number 7, UTC offset 60.
+            pet[17] = 7;
+            pet[23] = 60;
             pet[26] = 0x10; // severity
             pet[28] = 1; // sensor number
             pet[29] = 23; // entity
             byte[] oid = Ber(6, new byte[] { 0x2B, 6, 1, 4, 1, 0x81, 0x3A });
             byte[] trap = Ber(0x30, Ber(2, new byte[] { 0 }), Ber(4, System.Text.Encoding.ASCII.GetBytes("public")),
                 Ber(0xA4, oid, Ber(0x40, new byte[] { 10, 0, 0, 5 }), Ber(2, new byte[] { 6 }), Ber(2, new byte[] { 0, 5, 0x0D, 0 }),
-                    Ber(0x43, BitConverter.GetBytes(5000u)), Ber(0x30, Ber(0x30, oid, Ber(4, pet)))));
+                    Ber(0x43, new byte[] { 0x30, 0x39 }), Ber(0x30, Ber(0x30, oid, Ber(4, pet)))));
 
             AmtAlert alert = AmtAlert.DecodeAlert(trap, 0, trap.Length);
 
             Assert.Equal("public", alert.Community);
             Assert.Equal(IPAddress.Parse("10.0.0.5"), alert.TrapSource);
             Assert.Equal(platform, alert.PlatformGuid);
-            Assert.Equal(0x1234, alert.SequenceNumber);
-            Assert.Equal(5000u, alert.TimeStamp);
+            Assert.Equal(new object[] { (ushort)7, (ushort)60, 12345u }, new object[] { alert.SequenceNumber, alert.UtcOffset, alert.TimeStamp });
             Assert.Equal(0x10, alert.amtEvent.EventSeverity);
             Assert.Equal(1, alert.amtEvent.SensorDevice);
             Assert.Equal("Case intrusion", alert.amtEvent.EventDetailStr);

@@ -80,11 +80,10 @@ namespace IAMTRemoteStack
                                                     byte[] tmp = new byte[16];
                                                     Array.Copy(data, 0, tmp, 0, 16);
                                                     amtalert.PlatformGuid = new Guid(tmp);
-                                                    // BitConverter uses host byte order, normally
-                                                    // little-endian, for the sequence number and UTC
-                                                    // offset.
-                                                    amtalert.SequenceNumber = BitConverter.ToUInt16(data, 16);
-                                                    amtalert.UtcOffset = BitConverter.ToUInt16(data, 22);
+                                                    // The sequence number and UTC offset are sent
+                                                    // most significant byte first.
+                                                    amtalert.SequenceNumber = (UInt16)((data[16] << 8) | data[17]);
+                                                    amtalert.UtcOffset = (UInt16)((data[22] << 8) | data[23]);
                                                     x2.EventSourceType = data[25];
                                                     x2.EventSeverity = data[26];
                                                     x2.DeviceAddress = data[27];
@@ -218,14 +217,13 @@ namespace IAMTRemoteStack
                             o.Add(new System.Net.IPAddress(data));
                             break;
                         }
-                    // Application tag 3 is TimeTicks. BitConverter reads the bytes in host order,
-                    // not BER big-endian, and anything past 4 bytes is ignored.
+                    // Application tag 3 is TimeTicks, a BER integer sent most significant byte first.
                     case 67:
                         {
                             if (elen != 0)
                             {
-                                byte[] data = new byte[4]; Array.Copy(buffer, i + 2, data, 0, Math.Min(elen, 4));
-                                uint val = (uint)BitConverter.ToInt32(data, 0);
+                                uint val = 0;
+                                for (int j = 0; j < elen; j++) val = (val << 8) | buffer[i + 2 + j];
                                 o.Add(val);
                             }
                             else o.Add((uint)0);

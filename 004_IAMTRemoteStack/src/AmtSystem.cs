@@ -64,7 +64,7 @@ namespace IAMTRemoteStack
 
         private AmtGeneralInfo generalInfo;
         private int connectAttempt = 0;
-        internal readonly bool RememberPassword;
+        public readonly bool RememberPassword;
         internal readonly bool Switchbox;
 
         public AmtSystemObjState state { get; private set; }

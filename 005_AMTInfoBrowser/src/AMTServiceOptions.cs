@@ -355,7 +355,7 @@ namespace AMT_Info_Browser
 
                 if (portRange != null)
                 {
-                    strAllowedPorts += portRange;
+                    strAllowedPorts += "," + portRange;
                 }
 
                 //check boxes

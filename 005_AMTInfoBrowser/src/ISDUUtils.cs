@@ -2143,12 +2143,9 @@ namespace AMT_Info_Browser
 
 									Policy_MajorInfo = Policy_MajorInfo + "\n" + tempString;
 								}
-								// curPolicyIndex is incremented before this test inside the loop,
-								// so the empty-list text is only reached when the loop body runs
-								// with an index of zero.
-								if( 0 == curPolicyIndex )
-									Policy_MajorInfo += POLICY_LIST_EMPTY;
 							}								
+							if( 0 == curPolicyIndex )
+								Policy_MajorInfo += POLICY_LIST_EMPTY;
 			
 							strAssetsAndPoliciesToPrint = strAssetsAndPoliciesToPrint + Policy_MajorInfo + "\n\n";
 						}

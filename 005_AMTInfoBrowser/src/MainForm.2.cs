@@ -152,7 +152,7 @@ namespace AMT_Info_Browser
 			{
 				if (currentSystem.state == AmtSystemObjState.connected)
 				{
-					AccessControlSetupForm aclForm = new AccessControlSetupForm(currentSystem.SecurityAdmin.GetUserAclEntries(), false);
+					AccessControlSetupForm aclForm = new AccessControlSetupForm(currentSystem.SecurityAdmin.GetUserAclEntries(), true);
 					aclForm.UpdateUI(Thread.CurrentThread.CurrentUICulture);
 					if (aclForm.ShowDialog(this) == DialogResult.OK)
 					{

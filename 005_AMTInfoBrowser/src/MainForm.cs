@@ -159,7 +159,7 @@ namespace AMT_Info_Browser
             txtHostName.Enabled = false;
             txtHostName.Text = computer.HostName;
             txtUserName.Text = computer.Username;
-            passwordTextBox.Text = computer.Password;
+            txtPassword.Text = computer.Password;
 
             switch (computer.state)
             {
@@ -745,7 +745,7 @@ namespace AMT_Info_Browser
                 {
                     //The item added through " discovery table "
                     AmtSystem newSystem = null;
-                    newSystem = new AmtSystem(hostname, 16992, usrname, pwd, false, false);
+                    newSystem = new AmtSystem(hostname, 16992, usrname, pwd, computer.RememberPassword, false);
                     newSystem.boDNSNameFound = computer.boDNSNameFound;
                     newSystem.DnsIPaddress = computer.DnsIPaddress;
                     newSystem.PCName = computer.PCName;
