@@ -37,9 +37,11 @@ namespace AMT_Info_Browser.Tests
             key.DeleteValue("SystemDefenceSystems", false);
             key.SetValue(ISDUUtils.AppVersion, "1");
             // Mono's file dialog opens in the folder it used last (~/.mono/mwf_config), which an
-            // earlier run may have removed; it then cannot take a path.
+            // earlier run may have removed (it then takes no path), or which may hold a stale pipe
+            // that blocks its listing (the temp folder): it opens in an empty folder of the tests.
+            string folder = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "AMT_Info_Browser.Tests")).FullName;
             Type config = typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig");
-            if (config != null) config.GetMethod("SetValue", Any).Invoke(null, new object[] { "FileDialog", "LastFolder", System.IO.Path.GetTempPath() });
+            if (config != null) config.GetMethod("SetValue", Any).Invoke(null, new object[] { "FileDialog", "LastFolder", folder });
             Device = new AmtDeviceProcess(port: port);
             Form = new MainForm();
             watcher.Interval = 100;

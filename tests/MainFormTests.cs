@@ -293,9 +293,18 @@ namespace AMT_Info_Browser.Tests
                 h.Call("btnGetState_Click");
                 h.Get<RadioButton>("Turnonradio").Checked = true;
                 h.Tree.SelectedNode.Checked = true;
-                h.Call("btnControlSelected_Click");
-                Assert.Equal(MainFormHarness.Res("Powerupconfirmationmsg2"), h.Dialogs.Last());
-                h.WaitFor(() => system.GetSystemPowerState() == AmtSystem.AmtPowerStates.system_On, "powered up");
+                // A second PC, powered off, on another address of this machine's loopback network.
+                using (AmtDeviceProcess device = new AmtDeviceProcess(AmtDeviceProcess.SecondPath, address: "127.0.0.2"))
+                {
+                    AmtSystem second = new AmtSystem(device.Host, device.Port, device.User, device.Password, false, false);
+                    h.Call("AddComputer", second);
+                    second.Connect();
+                    h.WaitFor(() => second.state == AmtSystemObjState.Connected, "second connected");
+                    h.Form.rootNode.Nodes.Cast<TreeNode>().Single(n => n.Tag == second).Checked = true;
+                    h.Call("btnControlSelected_Click");
+                    Assert.Equal(MainFormHarness.Res("Powerupconfirmationmsg2"), h.Dialogs.Last());
+                    h.WaitFor(() => system.GetSystemPowerState() == AmtSystem.AmtPowerStates.system_On && second.GetSystemPowerState() == AmtSystem.AmtPowerStates.system_On, "both powered up");
+                }
             }
         }
 

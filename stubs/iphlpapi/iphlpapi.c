@@ -2,6 +2,7 @@
  * for Mono by a dllmap in the program's config. SendARP answers whether an address is on the local
  * link, with its hardware address; DeleteIpNetEntry removes a neighbour (ARP) entry. */
 #include <ifaddrs.h>
+#include <net/if.h>
 #include <net/if_arp.h>
 #include <netinet/in.h>
 #include <netpacket/packet.h>
@@ -29,7 +30,8 @@ typedef struct {            /* MIB_IPNETROW of iphlpapi.h */
 	uint32_t dwType;
 } MIB_IPNETROW;
 
-/* Hardware address of the interface of this machine that holds addr; its length or -1. */
+/* Hardware address of the interface of this machine that holds addr, or of the loopback interface
+ * whose network holds it (Linux answers every address of 127.0.0.0/8 on lo); its length or -1. */
 static int local_hwaddr(uint32_t addr, uint8_t *mac)
 {
 	struct ifaddrs *list, *a, *p;
@@ -38,7 +40,9 @@ static int local_hwaddr(uint32_t addr, uint8_t *mac)
 		return -1;
 	for (a = list; a && len < 0; a = a->ifa_next)
 		if (a->ifa_addr && a->ifa_addr->sa_family == AF_INET &&
-		    ((struct sockaddr_in *)a->ifa_addr)->sin_addr.s_addr == addr)
+		    (((struct sockaddr_in *)a->ifa_addr)->sin_addr.s_addr == addr ||
+		     ((a->ifa_flags & IFF_LOOPBACK) && a->ifa_netmask &&
+		      ((((struct sockaddr_in *)a->ifa_addr)->sin_addr.s_addr ^ addr) & ((struct sockaddr_in *)a->ifa_netmask)->sin_addr.s_addr) == 0)))
 			for (p = list; p; p = p->ifa_next)
 				if (p->ifa_addr && p->ifa_addr->sa_family == AF_PACKET && strcmp(p->ifa_name, a->ifa_name) == 0) {
 					struct sockaddr_ll *ll = (struct sockaddr_ll *)p->ifa_addr;
