@@ -145,6 +145,8 @@ namespace AMT_Info_Browser.Tests
                 Assert.Equal(new[] { "AlRan80-90", "FltAlwTCP443", "FltAlwTCP8080", "FltAlwUDP8080" }, names.Where(n => n.Contains("80") || n.Contains("443")).OrderBy(n => n));
                 Assert.True(s.CircuitBreaker.GetCircuitBreakerPolicies().Single().Policy.DefaultTXFilter.ActionDrop);
                 Assert.True(h.Get<RadioButton>("Allowservicesradio").Checked);
+                h.Call("applyPolicyButton_Click");
+                Assert.Equal(new[] { "AlRan67-68", "AlRan80-90" }, DeviceFilters(s).Where(n => n.StartsWith("AlRan") && n != "AlRan137-139").OrderBy(n => n));
 
                 options.strDropPorts = null;
                 h.Get<RadioButton>("Allowservicesradio").Checked = true;

@@ -339,10 +339,11 @@ namespace AMT_Info_Browser
                                 string[] arr = str.Split('-');
                                 try
                                 {
-                                    // Ranges starting at 137 to 139 are left out of the allow list
-                                    // shown to the user. Allow ranges are stored in ObjDropRange,
-                                    // indexed by iAllowRange, the same array the drop path fills.
-                                    if ((Convert.ToInt32(arr[0]) < 137) || (Convert.ToInt32(arr[0]) > 139)) //Ignore for 137-139
+                                    // Ranges starting at 137 to 139 and the DHCP range 67-68, which the
+                                    // policy writes itself, are left out of the allow list shown to the
+                                    // user. Allow ranges are stored in ObjDropRange, indexed by
+                                    // iAllowRange, the same array the drop path fills.
+                                    if (((Convert.ToInt32(arr[0]) < 137) || (Convert.ToInt32(arr[0]) > 139)) && (str != "67-68")) //Ignore for 137-139 and 67-68
                                     {
                                         ObjDropRange[iAllowRange].min = Convert.ToInt32(arr[0]);
                                         ObjDropRange[iAllowRange].max = Convert.ToInt32(arr[1]);
