@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Text;
 using System.Windows.Forms;
 using IAMTRemoteStack;
 using Xunit;
@@ -30,13 +31,15 @@ namespace AMT_Info_Browser.Tests
             {
                 Assert.Equal(h.Form.rootNode, h.Tree.Nodes.Cast<TreeNode>().Single());
                 Assert.True(h.Get<Panel>("NetWorkDiscoveryPanel").Visible);
-                h.AddSystem();
+                h.AddSystem(remember: true);
                 h.Form.Close();
+                // The saved list holds the remembered password, not in plain text.
+                Assert.DoesNotContain(h.Device.Password, Encoding.UTF8.GetString((byte[])Application.UserAppDataRegistry.GetValue("SystemDefenceSystems")));
                 using (MainForm next = new MainForm())
                 {
                     next.Show();
                     AmtSystem back = (AmtSystem)next.rootNode.Nodes.Cast<TreeNode>().Single().Tag;
-                    Assert.Equal(new object[] { h.Device.Host, h.Device.Port, h.Device.User }, new object[] { back.HostName, back.Port, back.Username });
+                    Assert.Equal(new object[] { h.Device.Host, h.Device.Port, h.Device.User, h.Device.Password }, new object[] { back.HostName, back.Port, back.Username, back.Password });
                     next.Close();
                 }
             }
@@ -56,6 +59,7 @@ namespace AMT_Info_Browser.Tests
                     add.Hostname = "localhost";
                     add.Username = tries == 1 ? "" : "admin";
                     add.Password = "Admin!123";
+                    add.RememberPassword = true;
                     f.BeginInvoke((Action)((Button)f.Controls.Find("okButton", true)[0]).PerformClick);
                     return DialogResult.None;
                 };
@@ -64,6 +68,10 @@ namespace AMT_Info_Browser.Tests
                 AmtSystem added = (AmtSystem)h.Form.rootNode.Nodes.Cast<TreeNode>().Single().Tag;
                 Assert.Contains(IPAddress.Parse(added.HostName), Dns.GetHostAddresses("localhost"));
                 Assert.Equal(new object[] { 16992, "admin" }, new object[] { added.Port, added.Username });
+                // The remembered password is stored encrypted and offered again by the next dialog.
+                byte[] stored = Assert.IsType<byte[]>(Application.UserAppDataRegistry.GetValue("AddSystemDefaultPass"));
+                Assert.DoesNotContain("Admin!123", Encoding.UTF8.GetString(stored));
+                using (AddSystemForm again = new AddSystemForm()) Assert.Equal("Admin!123", again.Password);
             }
         }
 
@@ -162,6 +170,8 @@ namespace AMT_Info_Browser.Tests
                 h.Call("btnApplyNWSettings_Click");
                 Assert.Equal(new[] { MainFormHarness.Res("Reconnectsystempromt") }, h.Dialogs.Skip(2));
                 Assert.Empty(h.Form.rootNode.Nodes);
+                // A 3.2 device takes the wired interface call, which toggles the link policy (17 before).
+                Assert.Equal(0, new AmtSystem(h.Device.Host, h.Device.Port, h.Device.User, h.Device.Password, false, false).Network.Wired.GetInterfaceSettings().LinkPolicy);
             }
         }
 
@@ -238,7 +248,7 @@ namespace AMT_Info_Browser.Tests
                 {
                     if (!(f is AMTServiceOptions)) return DialogResult.Cancel;
                     foreach (CheckBox box in MainFormHarness.All(f).OfType<CheckBox>()) box.Checked = box.Name == "CheckHTTP" || box.Name == "CheckFTP";
-                    f.Controls.Find("BlockPorts", true)[0].Text = "9000-9010";
+                    f.Controls.Find("BlockPorts", true)[0].Text = "9000-9010,9100-9110";
                     f.GetType().GetMethod("Submit_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(f, new object[] { null, EventArgs.Empty });
                     return DialogResult.None;
                 };
@@ -261,7 +271,7 @@ namespace AMT_Info_Browser.Tests
                     return DialogResult.Cancel;
                 };
                 h.Call("SelectDesiredAcess_Click");
-                Assert.Equal("CheckFTP,CheckHTTP 9000-9010", shown);
+                Assert.Equal("CheckFTP,CheckHTTP 9000-9010,9100-9110", shown);
 
                 h.Get<RadioButton>("Nointernetradio").Checked = true;
                 h.Tree.SelectedNode.Checked = true;
@@ -289,6 +299,10 @@ namespace AMT_Info_Browser.Tests
                 Assert.Equal(MainFormHarness.Res("Powerdownconfirmation"), h.Dialogs.Single());
                 Assert.NotEqual(AmtSystem.AmtPowerStates.system_On, system.GetSystemPowerState());
                 Assert.Equal(system.GetSystemPowerState().ToString(), h.Text("Currentstatelabel"));
+                // Coming back to the tab, a PC that is off offers only turning it on.
+                h.Get<TabControl>("Tabcontrol").SelectedIndex = 0;
+                h.Get<TabControl>("Tabcontrol").SelectedIndex = 2;
+                Assert.True(h.Get<RadioButton>("Turnonradio").Enabled && !h.Get<RadioButton>("Turnoffradio").Enabled);
 
                 h.Call("btnGetState_Click");
                 h.Get<RadioButton>("Turnonradio").Checked = true;

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -139,14 +140,19 @@ namespace AMT_Info_Browser.Tests
                 AmtSystem s = (AmtSystem)h.AddConnected().Tag;
                 AMTServiceOptions options = new AMTServiceOptions(h.Form, s, h.Form.iDropFilters, 0, 0, false);
                 Choose(h, false, false, "Allowservicesradio");
-                options.strDropPorts = "8080,90-80,,443";
+                options.strDropPorts = "8080,90-80,100-110,,443";
                 h.Form.SetAllowServices(options);
                 string[] names = DeviceFilters(s);
                 Assert.Equal(new[] { "AlRan80-90", "FltAlwTCP443", "FltAlwTCP8080", "FltAlwUDP8080" }, names.Where(n => n.Contains("80") || n.Contains("443")).OrderBy(n => n));
                 Assert.True(s.CircuitBreaker.GetCircuitBreakerPolicies().Single().Policy.DefaultTXFilter.ActionDrop);
                 Assert.True(h.Get<RadioButton>("Allowservicesradio").Checked);
                 h.Call("applyPolicyButton_Click");
-                Assert.Equal(new[] { "AlRan67-68", "AlRan80-90" }, DeviceFilters(s).Where(n => n.StartsWith("AlRan") && n != "AlRan137-139").OrderBy(n => n));
+                Assert.Equal(new[] { "AlRan100-110", "AlRan67-68", "AlRan80-90" }, DeviceFilters(s).Where(n => n.StartsWith("AlRan") && n != "AlRan137-139").OrderBy(n => n));
+                // The services dialog shows the policy's own ports and both ranges, comma-separated.
+                string shown = null;
+                h.Answer = f => { if (f is AMTServiceOptions) shown = f.Controls.Find("BlockPorts", true)[0].Text; return DialogResult.Cancel; };
+                h.Call("AllowSelectedService_Click");
+                Assert.Equal("8080,100-110,80-90", shown);
 
                 options.strDropPorts = null;
                 h.Get<RadioButton>("Allowservicesradio").Checked = true;
@@ -266,6 +272,34 @@ namespace AMT_Info_Browser.Tests
                 }
                 finally { Directory.Delete(Path.GetDirectoryName(file), true); }
             }
+        }
+
+        [Fact]
+        public void StatisticsRequestPostsTheVersionAndAnErrorAnswerIsNoFailure()
+        {
+            HttpListener server = new HttpListener();
+            System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            server.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            server.Start();
+            Uri resource = ISDUUtils.Resource;
+            string posted = null;
+            try
+            {
+                IAsyncResult request = server.BeginGetContext(r =>
+                {
+                    HttpListenerContext c = server.EndGetContext(r);
+                    posted = new StreamReader(c.Request.InputStream).ReadToEnd();
+                    c.Response.StatusCode = 500;
+                    c.Response.Close();
+                }, null);
+                ISDUUtils.Resource = new Uri("http://127.0.0.1:" + port + "/ISDU/apptr.php");
+                ISDUUtils.SendHTTPRequest();
+                Assert.Equal("appid=ISDU&appver=1.7&appev=instantiation", posted);
+            }
+            finally { ISDUUtils.Resource = resource; server.Close(); }
         }
 
         [Fact]

@@ -501,9 +501,9 @@ namespace AMT_Info_Browser
             UserPermissionsForm permDlg = new UserPermissionsForm(aclModify.Realms, ReadOnly);
             if (permDlg.ShowDialog(this) == DialogResult.OK)
             {
-                // Changes the ACL stored in the item's Tag in place; the result is only returned
-                // to the caller on OK.
-                aclModify.Realms = permDlg.Realms;
+                // The item's Tag gets a copy with the new realms, so the caller's ACL object stays
+                // unchanged; the result is only returned to the caller on OK.
+                accountsListView.SelectedItems[0].Tag = new AmtUserAcl(aclModify.Username, aclModify.Password, aclModify.AccessPermission, permDlg.Realms);
                 UpdateListView();
                 UpdateInfo();
             }

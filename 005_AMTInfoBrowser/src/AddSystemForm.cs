@@ -4,6 +4,7 @@ namespace AMT_Info_Browser
 	using System.Windows.Forms;
 	using System.Net;
 	using System.Net.Sockets;
+	using System.Security.Cryptography;
 	using System.Security.Cryptography.X509Certificates;
 	using System.Threading;
 	using System.Text;
@@ -157,7 +158,7 @@ namespace AMT_Info_Browser
 
 			hostnameTextBox.Text = (string)Application.UserAppDataRegistry.GetValue( "AddSystemDefaultHost", "192.168.1.1" );
 			usernameTextBox.Text = (string)Application.UserAppDataRegistry.GetValue( "AddSystemDefaultUser", "admin" );
-			passwordTextBox.Text = (string)Application.UserAppDataRegistry.GetValue( "AddSystemDefaultPass", "" );
+			passwordTextBox.Text = RememberedPassword();
             
             this.Text = Program.m_ResourceManager.GetString("AddSystemForm");
             Clientpclabel.Text = Program.m_ResourceManager.GetString("Clientpclabel");
@@ -188,7 +189,7 @@ namespace AMT_Info_Browser
 
 			hostnameTextBox.Text = hostname;
 			usernameTextBox.Text = (string)Application.UserAppDataRegistry.GetValue( "AddSystemDefaultUser", "admin" );
-			passwordTextBox.Text = (string)Application.UserAppDataRegistry.GetValue( "AddSystemDefaultPass", "" );
+			passwordTextBox.Text = RememberedPassword();
 		}
 
 		// name of the system to add
@@ -240,13 +241,27 @@ namespace AMT_Info_Browser
 			}
 		}
 
+		// The remembered password is kept encrypted for the current user; a value that does not
+		// decrypt, such as one stored in plain text, is not offered.
+		private static string RememberedPassword()
+		{
+			try
+			{
+				return Encoding.UTF8.GetString( ProtectedData.Unprotect( (byte[])Application.UserAppDataRegistry.GetValue( "AddSystemDefaultPass" ), null, DataProtectionScope.CurrentUser ) );
+			}
+			catch( Exception )
+			{
+				return "";
+			}
+		}
+
 		private void okButton_Click(object sender, System.EventArgs e)
 		{
 			Application.UserAppDataRegistry.SetValue( "AddSystemDefaultHost", hostnameTextBox.Text );
 			Application.UserAppDataRegistry.SetValue( "AddSystemDefaultUser", usernameTextBox.Text );
 			if( Remembercheck.Checked )
 			{
-				Application.UserAppDataRegistry.SetValue( "AddSystemDefaultPass", passwordTextBox.Text );
+				Application.UserAppDataRegistry.SetValue( "AddSystemDefaultPass", ProtectedData.Protect( Encoding.UTF8.GetBytes( passwordTextBox.Text ), null, DataProtectionScope.CurrentUser ) );
 			}
 			else
 			{
@@ -279,12 +294,14 @@ namespace AMT_Info_Browser
 			passwordTextBox.Enabled = false;
 			Remembercheck.Enabled = false;
 
+			resolveName = hostnameTextBox.Text;
 			resolveThread = new Thread( new ThreadStart( ResolveThreadStart ) );
 			resolveThread.Start();
 		}
 
 		// resolve the client name to an IP we are connecting to
 		private Thread resolveThread;
+		private string resolveName;
 
 		public IPHostEntry DnsHostEntry;
 
@@ -295,13 +312,13 @@ namespace AMT_Info_Browser
 			{
 				if( dnsHostEntry == null )
 				{
-					dnsHostEntry = Dns.GetHostEntry( hostnameTextBox.Text );
+					dnsHostEntry = Dns.GetHostEntry( resolveName );
 				}
 			}
-			catch( Exception )
+			catch( Exception e )
 			{
-				// We couldn't lookup the hostname.  Give up.
-				DialogResult = DialogResult.Cancel;
+				// We couldn't lookup the hostname.  Give up, saying why, on the dialog's thread.
+				this.Invoke( new ResolveThreadStartExHandler(ResolveFailed), new object[] { e.Message } );
 				return;
 			}
 
@@ -310,7 +327,15 @@ namespace AMT_Info_Browser
 				DnsHostEntry = dnsHostEntry;
 
 				object[] args = {dnsHostEntry.HostName};
-				IPHostEntry ipHostEntry = Dns.GetHostEntry( dnsHostEntry.HostName );
+				IPHostEntry ipHostEntry = dnsHostEntry;
+				try
+				{
+					ipHostEntry = Dns.GetHostEntry( dnsHostEntry.HostName );
+				}
+				catch( Exception )
+				{
+					// The name does not resolve again: the addresses of the first lookup are used.
+				}
 				IPAddress[] addresses = ipHostEntry.AddressList;
 				foreach (IPAddress address in addresses)
 				{
@@ -332,6 +357,12 @@ namespace AMT_Info_Browser
 			hostnameTextBox.Text = name;
 
 			DialogResult = DialogResult.OK;
+		}
+
+		private void ResolveFailed( string message )
+		{
+			MessageBox.Show( message );
+			DialogResult = DialogResult.Cancel;
 		}
 
 

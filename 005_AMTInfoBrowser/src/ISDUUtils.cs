@@ -1423,6 +1423,8 @@ namespace AMT_Info_Browser
 					wsobj.Cells[wsobj.UsedRange.Rows.Count,indexColumn] = bb.SerialNumber;
 					indexColumn ++;
 				}
+				else
+					indexColumn += 4;
 
 				String ramInfo = null;
 				AmtHardwareMemoryModule[] mem = system.Assets.GetMemoryModules();
@@ -1529,7 +1531,7 @@ namespace AMT_Info_Browser
 						fileTxt2.Write('\t');
 					}
 					else
-						fileTxt2.Write("\t\t\t");
+						fileTxt2.Write("\t\t\t\t");
 
 					AmtHardwareMemoryModule[] mem = system.Assets.GetMemoryModules();
 					String strMem = null;
@@ -1645,7 +1647,7 @@ namespace AMT_Info_Browser
 				saveDialog.Title ="Save to File";
 				// The stored name is offered as the default save name. Each name character was
 				// written as one byte, so only names with characters below 256 round-trip.
-				saveDialog.FileName = Encoding.UTF8.GetString(cFILE_NAME);
+				saveDialog.FileName = Encoding.GetEncoding(28591).GetString(cFILE_NAME);
 				saveDialog.Filter="All files (*.*)|*.*";
 				// If the user cancels, the read data is dropped and nothing is written.
 				if( DialogResult.OK != saveDialog.ShowDialog())
@@ -1744,6 +1746,7 @@ namespace AMT_Info_Browser
 			if( 0 == mFile.Length )
 			{
 				MessageBox.Show(Program.m_ResourceManager.GetString("Fileemptymsg"), Program.m_ResourceManager.GetString("Fileemptymsgtitle"));
+				mFile.Close();
 				return;
 			}
 
@@ -1756,6 +1759,7 @@ namespace AMT_Info_Browser
 			if( fileDataSize_dword > STORAGE_BLOCK_SIZE )
 			{
 				MessageBox.Show(Program.m_ResourceManager.GetString("Fileerrormsg"), Program.m_ResourceManager.GetString("Fileerroemsgtle"));
+				mFile.Close();
 				return;			
 			}
 			System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
@@ -1780,6 +1784,8 @@ namespace AMT_Info_Browser
 			available_non_partner_storage = (uint)(tmpStorage.TotalStorage - tmpStorage.TotalAllocatedStorage);
 			if( available_non_partner_storage == 0 )
 			{
+				System.Windows.Forms.Cursor.Current = Cursors.Default;
+				mFile.Close();
 				MessageBox.Show(Program.m_ResourceManager.GetString("NVRAMfullmsg"), Program.m_ResourceManager.GetString("NVRAMfullmsgtle"));
 				return;
 			}
@@ -1788,6 +1794,8 @@ namespace AMT_Info_Browser
 			{
 				if( fileDataSize_dword > available_non_partner_storage )
 				{
+					System.Windows.Forms.Cursor.Current = Cursors.Default;
+					mFile.Close();
 					MessageBox.Show(Program.m_ResourceManager.GetString("NVRAMwriteerrormsg"), Program.m_ResourceManager.GetString("NVRAMwriteerrormsgtle"));
 					return;
 				}
@@ -2345,7 +2353,12 @@ namespace AMT_Info_Browser
 			{
 				newStream.Write (data, 0, data.Length);
 				newStream.Close();
-				HttpWebResponse wResponse = (HttpWebResponse) wRequest.GetResponse();
+				try
+				{
+					HttpWebResponse wResponse = (HttpWebResponse) wRequest.GetResponse();
+					wResponse.Close();
+				}
+				catch{}
 			}
 		}
 

@@ -575,7 +575,7 @@ namespace AMT_Info_Browser
 			discovery.OnDiscoveryEvent += new AmtDiscovery.AmtDiscoveryEventHandler(this.AmtDiscoveryEventSink);
 
 			// The saved list is a binary-serialized ArrayList of AmtSerialSystemSettings under
-			// this registry value.
+			// this registry value, encrypted for the current user.
 			byte[] value = (byte[]) Application.UserAppDataRegistry.GetValue("SystemDefenceSystems");
 			string strValue=ISDUUtils.AppVersion.ToString();
 			object obj=Application.UserAppDataRegistry.GetValue(strValue);
@@ -593,6 +593,9 @@ namespace AMT_Info_Browser
 				ArrayList computers = null;
 				try
 				{
+					// A list saved unencrypted by an earlier version is read as it is.
+					try { value = System.Security.Cryptography.ProtectedData.Unprotect(value, null, System.Security.Cryptography.DataProtectionScope.CurrentUser); }
+					catch (System.Security.Cryptography.CryptographicException) { }
 					computers = (ArrayList) Utils.UnserializeBinary(value);
 				}
 				catch (Exception)
@@ -603,7 +606,7 @@ namespace AMT_Info_Browser
 				// not recur on every start.
 				if (computers == null)
 				{
-					Application.UserAppDataRegistry.DeleteSubKey("SystemDefenceSystems",false);
+					Application.UserAppDataRegistry.DeleteValue("SystemDefenceSystems",false);
 					MessageBox.Show(Properties.Resources.MainForm_Reg_ErrStr, Properties.Resources.MainForm_RegSetting,
 						MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				}
@@ -959,8 +962,9 @@ namespace AMT_Info_Browser
                 }
 
             }
-            catch
+            catch (Exception E)
             {
+                MessageBox.Show(Program.m_ResourceManager.GetString("Origerrormsg") + E.Message);
             }
         }
 

@@ -251,9 +251,10 @@ namespace AMT_Info_Browser
                 // If Excel automation fails at any point, the same data is written as
                 // tab-separated text to the chosen path, keeping the Excel file name. A partial
                 // Excel run leaves its objects unreleased.
+                StreamWriter output = null;
                 try
                 {
-                   StreamWriter output = new StreamWriter(filepath, false);
+                   output = new StreamWriter(filepath, false);
                    for (int j = 0; j < this.lstviewEventLog.Columns.Count; j++)
                    {
                       output.Write(this.lstviewEventLog.Columns[j].Text);
@@ -288,6 +289,7 @@ namespace AMT_Info_Browser
                 }
                 catch
                 {
+                   if (output != null) output.Close();
                    MessageBox.Show(Program.m_ResourceManager.GetString("Exportfailmsg"), Program.m_ResourceManager.GetString("Exportfailmsgtle"));
                 }
             }
@@ -615,6 +617,7 @@ namespace AMT_Info_Browser
                 fnt1.Dispose();
                 i++;
             }
+            br.Dispose();
         }
 
         private void btnRemoteControl_Click(object sender, EventArgs e)

@@ -400,11 +400,11 @@ namespace AMT_Info_Browser
                         val1 = Convert.ToInt32(strPortvalues1[0].ToString());
                         // In block mode, ports 53, 67 and 68 are refused, because the allow
                         // defaults above rely on them for DNS and DHCP. The whole request fails
-                        // and the count is reset to zero.
+                        // and both counts are reset to zero.
                         if (!boAllow)
                             if ((val1 == 53) || (val1 == 67) || (val1 == 68))
                             {
-                                iDropRange = 0;
+                                iDropFilterCount = iDropRange = 0;
                                 return false;
                             }
                         try
@@ -419,7 +419,7 @@ namespace AMT_Info_Browser
                                 if (!boAllow)
                                     if ((val2 == 53) || (val2 == 67) || (val2 == 68))
                                     {
-                                        iDropRange = 0;
+                                        iDropFilterCount = iDropRange = 0;
                                         return false;
                                     }
                                 // Ranges are stored low to high whatever order was typed, so
@@ -941,7 +941,7 @@ namespace AMT_Info_Browser
         {
             MessageBox.Show(Program.m_ResourceManager.GetString("ErrorcommunicatePC"));            
             TreeNode node = treeView1.SelectedNode;
-            AmtSystem obj = (AmtSystem)node.Tag;
+            AmtSystem obj = (node == null) ? null : (AmtSystem)node.Tag;
             if (obj == null)
                 return;
             obj.Disconnect();

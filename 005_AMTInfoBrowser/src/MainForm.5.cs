@@ -337,6 +337,7 @@ namespace AMT_Info_Browser
                 saveFileDialog.FileName = "ExportMotherBoardData.xls";
                 saveFileDialog.Filter = "Excel Files (*.xls)|*.xls";
             }
+            if (rk != null) rk.Close();
 
             // A cancelled dialog ends the export before anything on disk is touched.
             if (saveFileDialog.ShowDialog(this) != DialogResult.OK) return;

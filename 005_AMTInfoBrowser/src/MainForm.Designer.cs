@@ -1709,6 +1709,7 @@ namespace AMT_Info_Browser
                 }
                 else if (computer.state == AmtSystemObjState.Listening)
                 {
+                    connectToolStripMenuItem.Visible = false;
                     disconnectToolStripMenuItem.Visible = true;
                     return;
                 }
@@ -1957,7 +1958,8 @@ namespace AMT_Info_Browser
                     serObjs.Add(new IAMTRemoteStack.AmtSerialSystemSettings(sys));
                 }
             }
-            byte[] bytes = Utils.SerializeBinary(serObjs);
+            // The list holds remembered passwords, so it is kept encrypted for the current user.
+            byte[] bytes = System.Security.Cryptography.ProtectedData.Protect(Utils.SerializeBinary(serObjs), null, System.Security.Cryptography.DataProtectionScope.CurrentUser);
             Application.UserAppDataRegistry.SetValue("SystemDefenceSystems", bytes);
         }
 

@@ -859,13 +859,16 @@ namespace AMT_Info_Browser
                 {
                     if (MessageBox.Show(this, Program.m_ResourceManager.GetString("NetworkSettingDHCPPrompt"), Program.m_ResourceManager.GetString("EnableAMTtitle"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                     {
-                        // Devices reporting a revision below 3, or a minor revision below 5, use
+                        // Devices reporting a revision below 3 with a minor revision below 5 use
                         // the older TCP/IP call. All others use the wired interface settings call.
-                        if (computer.AmtRev < 3 || computer.AmtRevMin < 5)
+                        if (computer.AmtRev < 3 && computer.AmtRevMin < 5)
                         {
                             AmtCallStatus state = computer.Network.SetTcpIpParameters(AmtNetworkAdmin.DhcpMode.DHCP, staticIPv4);
                             if (state != AmtCallStatus.Success)
+                            {
                                 MessageBox.Show(Program.m_ResourceManager.GetString("NWsettingfail") + state.ToString());
+                                return;
+                            }
                         }
                         else
                         {
@@ -883,7 +886,10 @@ namespace AMT_Info_Browser
 
                             AmtCallStatus state = computer.Network.Wired.SetInterfaceSettings(setin);
                             if (state != AmtCallStatus.Success)
+                            {
                                 MessageBox.Show(Program.m_ResourceManager.GetString("NWsettingfail") + state.ToString());
+                                return;
+                            }
                         }
                     }
                     else
@@ -893,7 +899,12 @@ namespace AMT_Info_Browser
                         return;
                     }
                 }
-                catch { }
+                catch (Exception exp)
+                {
+                    MessageBox.Show(exp.Message + "\n\n" + exp.GetType().ToString() + "\n"
+                        + exp.StackTrace, Program.m_ResourceManager.GetString("Exception"));
+                    return;
+                }
             }
             else
             {
@@ -914,7 +925,7 @@ namespace AMT_Info_Browser
                     staticIPv4.PrimaryDnsAddress = primaryDNS;
                     staticIPv4.SecondaryDnsAddress = secondaryDNS;
 
-                    if (computer.AmtRev < 3 || computer.AmtRevMin < 5)
+                    if (computer.AmtRev < 3 && computer.AmtRevMin < 5)
                     {
                         AmtCallStatus state = computer.Network.SetTcpIpParameters(AmtNetworkAdmin.DhcpMode.Static, staticIPv4);
                         if (state != AmtCallStatus.Success)
@@ -944,7 +955,10 @@ namespace AMT_Info_Browser
 
                         AmtCallStatus state = computer.Network.Wired.SetInterfaceSettings(setin);
                         if (state != AmtCallStatus.Success)
+                        {
                             MessageBox.Show(Program.m_ResourceManager.GetString("NWsettingfail") + state.ToString());
+                            return;
+                        }
                     }
                 }
                 catch (Exception exp)
@@ -981,7 +995,7 @@ namespace AMT_Info_Browser
                 if (computer.HostName == computer1.HostName)
                 {
                     computer.Dispose();
-                    Connectbutton.Text = Program.m_ResourceManager.GetString("Disconnectbutton");
+                    Connectbutton.Text = Program.m_ResourceManager.GetString("Connectbutton");
                     Connectbutton.Enabled = true;
                     found = true;
                     break;

@@ -87,6 +87,7 @@ namespace OffLine.Installer
                     receiveStream.Write(udata, 0, udata.Length);
                     receiveStream.Close();
                     HttpWebResponse resp = (HttpWebResponse)req.GetResponse();
+                    resp.Close();
                 }
             }
             catch
