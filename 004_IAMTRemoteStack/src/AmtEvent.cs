@@ -36,10 +36,9 @@ namespace IAMTRemoteStack
         public AmtEvent(EventLogRecordType evt)
         {
             this.evt = evt;
-            // Treats the record time as whole seconds. Ten million ticks per second turns them
-            // into a DateTime counted from year 1, and adding 1969 years moves it to a 1970 base.
+            // Treats the record time as whole seconds counted from 1 January 1970.
             // For example, 0 seconds gives 1 January 1970.
-            TimeStamp = (new DateTime(evt.TimeStamp * 10000000L)).AddYears(1969);
+            TimeStamp = new DateTime(1970, 1, 1).AddSeconds(evt.TimeStamp);
         }
     }
 }

@@ -62,11 +62,11 @@ namespace AmtDevice
         }
 
         /// <summary>
-        /// Record time as the client reads it: seconds counted so that year 1969 is added back.
+        /// Record time as the device sends it: seconds since 1 January 1970.
         /// </summary>
         public static uint ToTimeStamp(DateTime t)
         {
-            return (uint)(t.AddYears(-1969).Ticks / 10000000L);
+            return (uint)((t - new DateTime(1970, 1, 1)).Ticks / 10000000L);
         }
 
         /// <summary>
