@@ -68,7 +68,7 @@ namespace IAMTRemoteStack
             // Raised after the lock is released. The sinks block in Invoke until the UI thread
             // runs them, and the UI thread takes this same lock in RefreshData, so raising it
             // inside the lock could deadlock.
-            if (InfoLogEvent != null) InfoLogEvent(null, e);
+            EventHandler infoLog = InfoLogEvent; if (infoLog != null) infoLog(null, e);
         }
 
         static public void LogWebCall(String url, String call, object[] callparams, object[] returnparams)
@@ -111,7 +111,7 @@ namespace IAMTRemoteStack
             }
             // The sinks parse url with System.Uri, so it must be an absolute URI or the sink
             // throws.
-            if (WebCallEvent != null) WebCallEvent(url, call);
+            EventHandler webCall = WebCallEvent; if (webCall != null) webCall(url, call);
         }
 
         /// <summary>
@@ -196,7 +196,8 @@ namespace IAMTRemoteStack
         public void InfoLogEventSink(String target, String s)
         {
             Object[] parms = { target, s };
-            this.Invoke(new EventHandler(InfoLogEventSinkEx), parms);
+            // Events that arrive after the form has been disposed are dropped.
+            try { this.Invoke(new EventHandler(InfoLogEventSinkEx), parms); } catch (System.ObjectDisposedException) { }
         }
 
         public void InfoLogEventSinkEx(String target, String s)
@@ -448,13 +449,13 @@ namespace IAMTRemoteStack
         {
             webCallListView.Items.Clear();
             // The running totals shown in the status bar are not reset.
-            webcalls.Clear();
+            lock (webcalls) { webcalls.Clear(); }
         }
 
         private void clearEventsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             eventListView.Items.Clear();
-            events.Clear();
+            lock (webcalls) { events.Clear(); }
         }
 
         static public void LogExceptionMsg(String msg, byte[] buf)
@@ -462,23 +463,24 @@ namespace IAMTRemoteStack
             try {
                 // Append creates the file if it is missing. The relative path resolves against the
                 // current working directory.
-                FileStream outfile = new FileStream("Exceptions.txt", FileMode.Append);
-                String str = "";
-                str += DateTime.Now.ToString() + "\r\n";
-                str += msg;
-                str += "\r\n\r\n";
-                if (buf != null)
+                using (FileStream outfile = new FileStream("Exceptions.txt", FileMode.Append))
                 {
-                    str += "Binary Dump (" + buf.Length + " bytes): ";
-                    // Each byte is written as two uppercase hex digits, so 3 bytes become 6
-                    // characters.
-                    foreach (byte x in buf) str += x.ToString("X2");
+                    String str = "";
+                    str += DateTime.Now.ToString() + "\r\n";
+                    str += msg;
                     str += "\r\n\r\n";
+                    if (buf != null)
+                    {
+                        str += "Binary Dump (" + buf.Length + " bytes): ";
+                        // Each byte is written as two uppercase hex digits, so 3 bytes become 6
+                        // characters.
+                        foreach (byte x in buf) str += x.ToString("X2");
+                        str += "\r\n\r\n";
+                    }
+                    // Encoding.Default is the system ANSI code page.
+                    byte[] data = System.Text.Encoding.Default.GetBytes(str);
+                    outfile.Write(data, 0, data.Length);
                 }
-                // Encoding.Default is the system ANSI code page.
-                byte[] data = System.Text.Encoding.Default.GetBytes(str);
-                outfile.Write(data, 0, data.Length);
-                outfile.Close();
             }
             catch (Exception e)
             {
