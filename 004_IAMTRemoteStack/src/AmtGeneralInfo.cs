@@ -43,14 +43,11 @@ namespace IAMTRemoteStack
             this.generalInfoService = null;
         }
 
-        /// <summary>
-        /// VersionsCache is not reset here; GetVersions keeps returning the old array until
-        /// GetFirmwareVersion refills both together.
-        /// </summary>
         public void ClearCache()
         {
             CoreVersionCache = null;
             FirmwareVersionCache = null;
+            VersionsCache = null;
             ProvisioningStateCacheSet = false;
             GetProvisioningModeCache = System.UInt32.MaxValue;
         }

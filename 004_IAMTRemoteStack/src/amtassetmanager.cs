@@ -163,7 +163,7 @@ namespace IAMTRemoteStack
             if ((response == null) || (response.Length == 0))
             {
                 MediaDevicesCache = new AmtHardwareMediaDevice[0];
-                return null;
+                return MediaDevicesCache;
             }
             MediaDevicesCache = new AmtHardwareMediaDevice[response.Length];
             ArrayList MediaDevicesCacheArray = new System.Collections.ArrayList();
@@ -183,7 +183,7 @@ namespace IAMTRemoteStack
             if ((response == null) || (response.Length == 0))
             {
                 ProcessorsCache = new AmtHardwareProcessor[0];
-                return null;
+                return ProcessorsCache;
             }
             ProcessorsCache = new AmtHardwareProcessor[response.Length];
             for (int i = 0; i < response.Length; i++) { ProcessorsCache[i] = new AmtHardwareProcessor(response[i].AssetData, (int)response[i].AssetSize); }
@@ -200,7 +200,7 @@ namespace IAMTRemoteStack
             if ((response == null) || (response.Length == 0))
             {
                 BatteriesCache = new AmtHardwareBattery[0];
-                return null;
+                return BatteriesCache;
             }
             BatteriesCache = new AmtHardwareBattery[response.Length];
             for (int i = 0; i < response.Length; i++) { BatteriesCache[i] = new AmtHardwareBattery(response[i].AssetData, (int)response[i].AssetSize); }
