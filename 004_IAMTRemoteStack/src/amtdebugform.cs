@@ -460,30 +460,31 @@ namespace IAMTRemoteStack
 
         static public void LogExceptionMsg(String msg, byte[] buf)
         {
+            FileStream outfile = null;
             try {
                 // Append creates the file if it is missing. The relative path resolves against the
                 // current working directory.
-                using (FileStream outfile = new FileStream("Exceptions.txt", FileMode.Append))
+                outfile = new FileStream("Exceptions.txt", FileMode.Append);
+                String str = "";
+                str += DateTime.Now.ToString() + "\r\n";
+                str += msg;
+                str += "\r\n\r\n";
+                if (buf != null)
                 {
-                    String str = "";
-                    str += DateTime.Now.ToString() + "\r\n";
-                    str += msg;
+                    str += "Binary Dump (" + buf.Length + " bytes): ";
+                    // Each byte is written as two uppercase hex digits, so 3 bytes become 6
+                    // characters.
+                    foreach (byte x in buf) str += x.ToString("X2");
                     str += "\r\n\r\n";
-                    if (buf != null)
-                    {
-                        str += "Binary Dump (" + buf.Length + " bytes): ";
-                        // Each byte is written as two uppercase hex digits, so 3 bytes become 6
-                        // characters.
-                        foreach (byte x in buf) str += x.ToString("X2");
-                        str += "\r\n\r\n";
-                    }
-                    // Encoding.Default is the system ANSI code page.
-                    byte[] data = System.Text.Encoding.Default.GetBytes(str);
-                    outfile.Write(data, 0, data.Length);
                 }
+                // Encoding.Default is the system ANSI code page.
+                byte[] data = System.Text.Encoding.Default.GetBytes(str);
+                outfile.Write(data, 0, data.Length);
+                outfile.Close();
             }
             catch (Exception e)
             {
+                if (outfile != null) outfile.Close();
                 // A failure to write the log is shown to the user instead of being thrown.
                 MessageBox.Show(e.ToString(), "Exception File Opening Error");
             }
