@@ -13,11 +13,11 @@ namespace AMT_Info_Browser.Tests
     {
         class ButtonProbe : GradientButton.GradientButton
         {
-            public Bitmap Paint()
+            public Bitmap Paint(int clipLeft = 0)
             {
                 Bitmap bmp = new Bitmap(Width, Height);
                 using (Graphics g = Graphics.FromImage(bmp))
-                    OnPaint(new PaintEventArgs(g, new Rectangle(0, 0, Width, Height)));
+                    OnPaint(new PaintEventArgs(g, new Rectangle(clipLeft, 0, Width - clipLeft, Height)));
                 return bmp;
             }
             public void Enter() { OnMouseEnter(EventArgs.Empty); }
@@ -72,6 +72,12 @@ namespace AMT_Info_Browser.Tests
             // A disabled button ignores the mouse.
             button.Enter();
             Assert.Equal(Color.Gray.ToArgb(), Centre(button.Paint()));
+
+            // Repainting only the uncovered right half draws the picture where it lies, not squeezed into that half.
+            Bitmap halves = Solid(Color.Gray);
+            using (Graphics g = Graphics.FromImage(halves)) g.FillRectangle(Brushes.Red, 30, 0, 30, 30);
+            button.DisabledImage = halves;
+            Assert.Equal(Color.Red.ToArgb(), button.Paint(30).GetPixel(35, 15).ToArgb());
         }
 
         [Fact]

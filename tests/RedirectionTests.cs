@@ -107,11 +107,22 @@ namespace AMT_Info_Browser.Tests
                         tree.Nodes[0].Nodes.Cast<TreeNode>().Select(c => c.Text));
                     Assert.Contains("Network adapters:Northwind Gigabit Network Connection\n", texts());
                     Assert.Contains("Serial over LAN Port (COM3) - PROBLEM", texts());
+                    // The healthy port listed after the faulty one keeps its class icon.
+                    TreeNode ports = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(c => c.Text == "Ports (COM & LPT)");
+                    Assert.Equal(ports.ImageIndex, ports.Nodes.Cast<TreeNode>().Single(d => d.Text == "Communications Port (COM1)").ImageIndex);
 
                     TreeNode disk = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(c => c.Text == "Disk drives").Nodes[0];
                     tree.SelectedNode = disk;
                     disk.ContextMenuStrip.Items["disableMenuItem"].PerformClick();
-                    Assert.Contains("Disk drives:FABRIKAM FK160GB-2.5 - DISABLED", WaitForText(texts, "DISABLED"));
+                    string listed = WaitForText(texts, "DISABLED");
+                    Assert.Contains("Disk drives:FABRIKAM FK160GB-2.5 - DISABLED", listed);
+
+                    // Refresh shows the list once more in place of the one shown.
+                    ToolStripItem status = form.Controls.OfType<StatusStrip>().Single().Items[0];
+                    ((ToolStripMenuItem)form.MainMenuStrip.Items[0]).DropDownItems["refreshToolStripMenuItem"].PerformClick();
+                    WaitForText(() => status.Text == "" ? "loaded" : "", "loaded");
+                    Assert.Single(tree.Nodes);
+                    Assert.Equal(listed, texts());
                     form.Close();
                 }
                 serial.Close();

@@ -180,15 +180,15 @@ namespace GradientButton
             Invalidate();
         }
         /// <summary>
-        /// Images are stretched into the clip rectangle, so a partial repaint squeezes the whole
-        /// picture into the invalidated area rather than the client area.
+        /// Images are stretched over the client area, so a partial repaint redraws the part of the
+        /// picture that lies in the invalidated area.
         /// </summary>
         protected override void OnPaint(PaintEventArgs e)
         {
             Font curFont = BackgroundFont; 
             if ((CurrState == ButtonStates.Hover) && (overImage != null))
             {
-                e.Graphics.DrawImage(overImage, e.ClipRectangle);
+                e.Graphics.DrawImage(overImage, this.ClientRectangle);
                 // Only the Hover state switches to the mouse-over font; FocusHover and Pressed
                 // keep the background font.
                 curFont = MouseOverFont;
@@ -198,27 +198,27 @@ namespace GradientButton
             }
             else if ((CurrState == ButtonStates.Pressed) && (pressedImage != null))
             {
-                e.Graphics.DrawImage(pressedImage, e.ClipRectangle);
+                e.Graphics.DrawImage(pressedImage, this.ClientRectangle);
                 ForeColor = Color.FromArgb(255,255,255);
             }
             else if ((CurrState == ButtonStates.Disabled) && (disabledImage != null))
             {
-                e.Graphics.DrawImage(disabledImage, e.ClipRectangle);
+                e.Graphics.DrawImage(disabledImage, this.ClientRectangle);
                 ForeColor = Color.FromArgb(170, 170, 170);
             }
             else if ((CurrState == ButtonStates.Focus) && (this.FocusImage != null))
             {
-                e.Graphics.DrawImage(this.FocusImage, e.ClipRectangle);
+                e.Graphics.DrawImage(this.FocusImage, this.ClientRectangle);
                 ForeColor = Color.FromArgb(0, 0, 0);
             }
             else if ((CurrState == ButtonStates.FocusHover) && (focusHoverImage != null))
             {
-                e.Graphics.DrawImage(focusHoverImage, e.ClipRectangle);
+                e.Graphics.DrawImage(focusHoverImage, this.ClientRectangle);
                 ForeColor = Color.FromArgb(255, 255, 255);
             }
             else if (backgroundImage != null)
             {
-                e.Graphics.DrawImage(backgroundImage, e.ClipRectangle);
+                e.Graphics.DrawImage(backgroundImage, this.ClientRectangle);
                 ForeColor = Color.FromArgb(0, 0, 0);
             }
 
@@ -229,10 +229,11 @@ namespace GradientButton
                 BackgroundFont = new System.Drawing.Font("Tahoma", 12, FontStyle.Bold); 
             }
             // Falls back to a regular font when no font applies, for example hover with no
-            // MouseOverFont; it is created anew on every such paint.
+            // MouseOverFont; it is created anew on every such paint and disposed after it.
+            Font fallbackFont = null;
             if (curFont == null)
             {
-                curFont = new System.Drawing.Font("Tahoma", 12, FontStyle.Regular); 
+                curFont = fallbackFont = new System.Drawing.Font("Tahoma", 12, FontStyle.Regular); 
             }
             // Empty text draws nothing; the caption is centred using the measured size, so text
             // wider than the control starts at a negative x.
@@ -241,7 +242,13 @@ namespace GradientButton
                 // Get the sizes of the text
                 SizeF textSize = e.Graphics.MeasureString(Text, curFont); 
                 // Draw the text in the center of the control
-                e.Graphics.DrawString(Text, curFont, new SolidBrush(this.ForeColor), (this.ClientSize.Width - textSize.Width) / 2, (this.ClientSize.Height - textSize.Height) / 2);
+                SolidBrush textBrush = new SolidBrush(this.ForeColor);
+                e.Graphics.DrawString(Text, curFont, textBrush, (this.ClientSize.Width - textSize.Width) / 2, (this.ClientSize.Height - textSize.Height) / 2);
+                textBrush.Dispose();
+            }
+            if (fallbackFont != null)
+            {
+                fallbackFont.Dispose();
             }
             base.OnPaint(e); 
         } 

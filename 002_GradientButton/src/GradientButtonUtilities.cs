@@ -84,6 +84,9 @@ namespace GradientButton
             // edge.
             path.CloseFigure();
 
+            //Fill the main button background
+            g.FillPath(brsh, path);
+
             //Create a pen to draw the outline of the button
             Pen wholectrlPen = new Pen(Color.Black, 1f);
                    
@@ -95,8 +98,6 @@ namespace GradientButton
             
            
 
-            //Fill the main button background
-            g.FillPath(brsh, path);
             path.Dispose();
             brsh.Dispose();
             g.Dispose(); 
@@ -135,8 +136,12 @@ namespace GradientButton
         {
             Bitmap bmp = new Bitmap(width, height);
             Graphics g = Graphics.FromImage(bmp);
-            g.FillRectangle(new SolidBrush(color), 0, 0, bmp.Width, bmp.Height);
-            g.DrawEllipse(new Pen(Color.DarkGray), 3, 3, width - 6, height - 6);
+            SolidBrush colorBrush = new SolidBrush(color);
+            g.FillRectangle(colorBrush, 0, 0, bmp.Width, bmp.Height);
+            colorBrush.Dispose();
+            Pen ellipsePen = new Pen(Color.DarkGray);
+            g.DrawEllipse(ellipsePen, 3, 3, width - 6, height - 6);
+            ellipsePen.Dispose();
             g.Dispose();
             return bmp;
         }

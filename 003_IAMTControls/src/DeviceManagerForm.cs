@@ -118,6 +118,7 @@ namespace IAMTControls
 
                                 string aux = "";
                                 bool disabled = false;
+                                iteratorOffset = this.deviceIconList2.Images.IndexOfKey(devInfo[3]);
 
                                 // Field i+1 is tested against the DN_HAS_PROBLEM flag and field
                                 // i+2 against the disabled problem code, so only a flagged device
@@ -135,9 +136,8 @@ namespace IAMTControls
                                     iteratorOffset = this.deviceIconList2.Images.IndexOfKey("Problem");
                                     disabled = true;
                                 }
-                                // iteratorOffset carries over between devices, so once a device
-                                // switches it to the Problem or Disable icon, later healthy
-                                // devices in the same class keep that icon.
+                                // iteratorOffset starts each device at the class icon, so only a
+                                // faulty or disabled device shows the Problem or Disable icon.
                                 TreeNode deviceNodeTreeView = new TreeNode(devInfo[i + 3] + aux, iteratorOffset, iteratorOffset);
                                 deviceNodeTreeView.Tag = devInfo[i];
                                 deviceNodeTreeView.ContextMenuStrip = this.deviceContextMenu;
@@ -224,6 +224,7 @@ namespace IAMTControls
 
         private void refreshToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            DeviceTreeView.Nodes.Clear();
             serial.WriteDataBlock("DEVC", null);
             toolStripStatusLabel.Text = Properties.Resources.Dev_Mgr_Loading;
         }
