@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using IAMTRemoteStack;
 using Xunit;
 
@@ -319,6 +320,35 @@ namespace AMT_Info_Browser.Tests
                     Assert.Equal(MainFormHarness.Res("Powerupconfirmationmsg2"), h.Dialogs.Last());
                     h.WaitFor(() => system.GetSystemPowerState() == AmtSystem.AmtPowerStates.system_On && second.GetSystemPowerState() == AmtSystem.AmtPowerStates.system_On, "both powered up");
                 }
+            }
+        }
+
+        [Fact]
+        public void PrintAssetsListsTheCheckedSystemsAlsoOneWithoutProcessorOrDiskRecords()
+        {
+            using (MainFormHarness h = new MainFormHarness())
+            {
+                h.AddConnected().Checked = true;
+                XDocument bare = XDocument.Load(AmtDeviceProcess.SamplePath);
+                bare.Descendants().Where(e => e.Name == "Processor" || e.Name == "MediaDevice").Remove();
+                string config = Temp("bare.xml");
+                bare.Save(config);
+                try
+                {
+                    using (AmtDeviceProcess device = new AmtDeviceProcess(config, address: "127.0.0.2"))
+                    {
+                        AmtSystem second = new AmtSystem(device.Host, device.Port, device.User, device.Password, false, false);
+                        h.Call("AddComputer", second);
+                        second.Connect();
+                        h.WaitFor(() => second.state == AmtSystemObjState.Connected, "second connected");
+                        h.Form.rootNode.Nodes.Cast<TreeNode>().Single(n => n.Tag == second).Checked = true;
+                        h.Get<ToolStripMenuItem>("PrintAssetsToolStripMenuItem").PerformClick();
+                        string text = (string)typeof(ISDUUtils).GetField("strAssetsAndPoliciesToPrint", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+                        Assert.Contains("CPU Info: TS-2400 Dual Core\nTS-2400 Dual Core\n", text);
+                        Assert.Contains("127.0.0.2\nCPU Info: MB Manufacturer", text.Replace("Host Name: ", ""));
+                    }
+                }
+                finally { File.Delete(config); }
             }
         }
 
