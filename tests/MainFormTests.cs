@@ -18,10 +18,10 @@ namespace AMT_Info_Browser.Tests
     {
         static string Temp(string name) { return Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + name); }
 
-        /// <summary>File > Print > Policies for the checked systems; the print dialog is cancelled, the text stays.</summary>
-        static string PrintPolicies(MainFormHarness h)
+        /// <summary>File > Print > Policies (or another Print item) for the checked systems; the print dialog is cancelled, the text stays.</summary>
+        static string PrintChecked(MainFormHarness h, string item = "PrintPoliciesToolStripMenuItem")
         {
-            h.Get<ToolStripMenuItem>("PrintPoliciesToolStripMenuItem").PerformClick();
+            h.Get<ToolStripMenuItem>(item).PerformClick();
             return (string)typeof(ISDUUtils).GetField("strAssetsAndPoliciesToPrint", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
         }
 
@@ -242,7 +242,7 @@ namespace AMT_Info_Browser.Tests
                 AmtSystem system = (AmtSystem)h.AddConnected().Tag;
                 Assert.True(h.Get<RadioButton>("Norestrictionradio").Checked);
                 h.Tree.SelectedNode.Checked = true;
-                Assert.EndsWith("Policy Name: No Policies are active.\n\n", PrintPolicies(h));
+                Assert.EndsWith("Policy Name: No Policies are active.\n\n", PrintChecked(h));
                 h.Get<CheckBox>("Nopingcheck").Checked = true;
                 h.Get<RadioButton>("Blockservicesradio").Checked = true;
                 h.Answer = f =>
@@ -263,7 +263,7 @@ namespace AMT_Info_Browser.Tests
                 h.Get<RadioButton>("Norestrictionradio").Checked = true;
                 h.Call("btnNwPolicyRefreshButton_Click");
                 Assert.True(h.Get<CheckBox>("Nopingcheck").Checked && h.Get<RadioButton>("Blockservicesradio").Checked);
-                Assert.Contains("Policy Name: CommonPolicy\n", PrintPolicies(h));
+                Assert.Contains("Policy Name: CommonPolicy\n", PrintChecked(h));
                 string shown = null;
                 h.Answer = f =>
                 {
@@ -342,8 +342,7 @@ namespace AMT_Info_Browser.Tests
                         second.Connect();
                         h.WaitFor(() => second.state == AmtSystemObjState.Connected, "second connected");
                         h.Form.rootNode.Nodes.Cast<TreeNode>().Single(n => n.Tag == second).Checked = true;
-                        h.Get<ToolStripMenuItem>("PrintAssetsToolStripMenuItem").PerformClick();
-                        string text = (string)typeof(ISDUUtils).GetField("strAssetsAndPoliciesToPrint", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+                        string text = PrintChecked(h, "PrintAssetsToolStripMenuItem");
                         Assert.Contains("CPU Info: TS-2400 Dual Core\nTS-2400 Dual Core\n", text);
                         Assert.Contains("127.0.0.2\nCPU Info: MB Manufacturer", text.Replace("Host Name: ", ""));
                     }

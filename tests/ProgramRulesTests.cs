@@ -288,7 +288,7 @@ namespace AMT_Info_Browser.Tests
             string posted = null;
             try
             {
-                IAsyncResult request = server.BeginGetContext(r =>
+                server.BeginGetContext(r =>
                 {
                     HttpListenerContext c = server.EndGetContext(r);
                     posted = new StreamReader(c.Request.InputStream).ReadToEnd();
