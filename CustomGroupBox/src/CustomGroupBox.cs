@@ -37,17 +37,17 @@ namespace CustomGroupBox
             textRect.Height = textSize.Height;
             // The caption box is filled with the control's back color so the border line is hidden
             // behind the caption text.
-            Brush backBrush = new SolidBrush(this.BackColor);
-            e.Graphics.FillRectangle(backBrush, textRect);
-            backBrush.Dispose();
+            Brush brush = new SolidBrush(this.BackColor);
+            e.Graphics.FillRectangle(brush, textRect);
+            brush.Dispose();
 
             // Widened by 6 after the fill so DrawString, which can need more room than
             // TextRenderer measured, does not wrap or clip.
             textRect.Width = textRect.Width + 6;
-            backBrush = new SolidBrush(this.ForeColor);
-            e.Graphics.DrawString(this.Text, this.Font, backBrush, textRect);
+            brush = new SolidBrush(this.ForeColor);
+            e.Graphics.DrawString(this.Text, this.Font, brush, textRect);
 
-            backBrush.Dispose();
+            brush.Dispose();
         }
 
         protected override void Dispose(bool disposing)
