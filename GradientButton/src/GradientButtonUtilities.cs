@@ -40,8 +40,8 @@ namespace GradientButton
 
             // Left edge of the right-hand corners: for width 100 this is 100 - (1 + 20) = 79, so
             // the arc spans 79 to 99.
-            int cornerWidth = Convert.ToInt32(endX - (startX + cornerSize.Width));
-            int cornerHeight = Convert.ToInt32(endY - (startY + cornerSize.Height));
+            int rightCornerX = endX - (startX + cornerSize.Width);
+            int bottomCornerY = endY - (startY + cornerSize.Height);
           
 
             // Each corner adds a quarter circle; with starts of 180, 270, 360 and 90 the arcs run
@@ -65,11 +65,11 @@ namespace GradientButton
             // Create a rectangle for the top left corner
             Rectangle upperLeftCorner = new Rectangle(startX, startY, cornerSize.Width, cornerSize.Height);
             // Create a rectangle for the top right corner
-            Rectangle upperRightCorner = new Rectangle(cornerWidth, startY, cornerSize.Width, cornerSize.Height);
+            Rectangle upperRightCorner = new Rectangle(rightCornerX, startY, cornerSize.Width, cornerSize.Height);
             // Create a rectangle for the bottom left corner
-            Rectangle lowerLeftCorner = new Rectangle(startX, cornerHeight, cornerSize.Width, cornerSize.Height);
+            Rectangle lowerLeftCorner = new Rectangle(startX, bottomCornerY, cornerSize.Width, cornerSize.Height);
             // Create a rectangle for the bottom right corner
-            Rectangle lowerRightCorner = new Rectangle(cornerWidth, cornerHeight, cornerSize.Width, cornerSize.Height);
+            Rectangle lowerRightCorner = new Rectangle(rightCornerX, bottomCornerY, cornerSize.Width, cornerSize.Height);
            
           
             GraphicsPath path = new GraphicsPath();
