@@ -76,8 +76,8 @@ namespace IAMTControls
             // Encoding.Default must match the encoding the remote side used to write the list.
             string completeRead = Encoding.Default.GetString(data);
             string [] blocks = completeRead.Split('\r');
-            TreeNode deviceNode;
-            int iteratorOffset =  this.deviceIconList2.Images.IndexOfKey("ComputerRoot");
+            TreeNode computerNode;
+            int imageIndex =  this.deviceIconList2.Images.IndexOfKey("ComputerRoot");
             foreach (string block in blocks)
             {
                 string [] devInfo = block.Split('|');
@@ -85,9 +85,9 @@ namespace IAMTControls
                 {
                     // A line with no separator names the computer and becomes the single root;
                     // every class is later added under Nodes[0], so this line has to come first.
-                    deviceNode = new TreeNode(devInfo[0], iteratorOffset, iteratorOffset);
-                    deviceNode.ContextMenuStrip = this.hostContextMenu;
-                    DeviceTreeView.Nodes.Add(deviceNode);
+                    computerNode = new TreeNode(devInfo[0], imageIndex, imageIndex);
+                    computerNode.ContextMenuStrip = this.hostContextMenu;
+                    DeviceTreeView.Nodes.Add(computerNode);
                 }
                 else if(devInfo.Length != 1)
                 {                  
@@ -95,56 +95,56 @@ namespace IAMTControls
                     // count, a name in field 1, the tag sent back as the class GUID in field 2,
                     // and the icon key in field 3. A key not in the image list makes IndexOfKey
                     // return -1.
-                    iteratorOffset = this.deviceIconList2.Images.IndexOfKey(devInfo[3]);
-                    TreeNode rootDeviceNode = new TreeNode(devInfo[1], iteratorOffset, iteratorOffset);
-                    rootDeviceNode.Tag = devInfo[2];
-                    rootDeviceNode.Name = devInfo[3];
-                    DeviceTreeView.Nodes[0].Nodes.Add(rootDeviceNode);
+                    imageIndex = this.deviceIconList2.Images.IndexOfKey(devInfo[3]);
+                    TreeNode classNode = new TreeNode(devInfo[1], imageIndex, imageIndex);
+                    classNode.Tag = devInfo[2];
+                    classNode.Name = devInfo[3];
+                    DeviceTreeView.Nodes[0].Nodes.Add(classNode);
                     
-                    int usbDevicesNumber = int.Parse(devInfo[0]);                    
-                    // Device records follow the class header in groups of four: tag, problem
-                    // flags, status, display name. A count of 2 reads fields 4 to 11, so the line
+                    int deviceCount = int.Parse(devInfo[0]);                    
+                    // Device records follow the class header in groups of four: tag, status
+                    // flags, problem code, display name. A count of 2 reads fields 4 to 11, so the line
                     // must hold at least 4 + 4 × count fields or the indexing throws.
-                    for (int i = 4; i < (usbDevicesNumber * 4) + 4; i += 4)
+                    for (int i = 4; i < (deviceCount * 4) + 4; i += 4)
                     {
                         //We don't create Miniport devices and Microsoft Sound Mapper
-                        if (!rootDeviceNode.Text.Equals("Network adapters") || (!devInfo[i+3].Contains("Miniport") && !devInfo[i+3].Contains("Direct Parallel")))
-                            if(!rootDeviceNode.Text.Equals("Sound, video and game controllers") || !devInfo[i+3].Contains("Microsoft"))
+                        if (!classNode.Text.Equals("Network adapters") || (!devInfo[i+3].Contains("Miniport") && !devInfo[i+3].Contains("Direct Parallel")))
+                            if(!classNode.Text.Equals("Sound, video and game controllers") || !devInfo[i+3].Contains("Microsoft"))
                             {   
                                 //For each device, we now add the usb devices connected to this specific device
-                                uint problemCode = uint.Parse(devInfo[i + 1]);
-                                uint deviceStatus = uint.Parse(devInfo[i + 2]);
+                                uint deviceStatus = uint.Parse(devInfo[i + 1]);
+                                uint problemCode = uint.Parse(devInfo[i + 2]);
                                 //DN_HAS_PROBLEM indicates the devnode has a problem. If it is not present, we know everything is ok, so we don't do anything.
 
-                                string aux = "";
+                                string suffix = "";
                                 bool disabled = false;
-                                iteratorOffset = this.deviceIconList2.Images.IndexOfKey(devInfo[3]);
+                                imageIndex = this.deviceIconList2.Images.IndexOfKey(devInfo[3]);
 
                                 // Field i+1 is tested against the DN_HAS_PROBLEM flag and field
                                 // i+2 against the disabled problem code, so only a flagged device
                                 // whose code is 0x16 is shown as disabled.
-                                if (((problemCode & DN_HAS_PROBLEM) == DN_HAS_PROBLEM) && deviceStatus == CM_PROB_DISABLED)
+                                if (((deviceStatus & DN_HAS_PROBLEM) == DN_HAS_PROBLEM) && problemCode == CM_PROB_DISABLED)
                                 {
                                     //CM_PROB_DISABLED  (0x16)  The device is disabled by user. Pnp Manager will not load the driver for the device and you will see a black down-arrow on the device icon in device manager .                                
-                                    aux = " - DISABLED";
-                                    iteratorOffset = this.deviceIconList2.Images.IndexOfKey("Disable");
+                                    suffix = " - DISABLED";
+                                    imageIndex = this.deviceIconList2.Images.IndexOfKey("Disable");
                                     disabled = true;
                                 }
-                                else if (((problemCode & DN_HAS_PROBLEM) == DN_HAS_PROBLEM))
+                                else if (((deviceStatus & DN_HAS_PROBLEM) == DN_HAS_PROBLEM))
                                 {
-                                    aux = " - PROBLEM";
-                                    iteratorOffset = this.deviceIconList2.Images.IndexOfKey("Problem");
+                                    suffix = " - PROBLEM";
+                                    imageIndex = this.deviceIconList2.Images.IndexOfKey("Problem");
                                     disabled = true;
                                 }
-                                // iteratorOffset starts each device at the class icon, so only a
+                                // imageIndex starts each device at the class icon, so only a
                                 // faulty or disabled device shows the Problem or Disable icon.
-                                TreeNode deviceNodeTreeView = new TreeNode(devInfo[i + 3] + aux, iteratorOffset, iteratorOffset);
-                                deviceNodeTreeView.Tag = devInfo[i];
-                                deviceNodeTreeView.ContextMenuStrip = this.deviceContextMenu;
+                                TreeNode deviceTreeNode = new TreeNode(devInfo[i + 3] + suffix, imageIndex, imageIndex);
+                                deviceTreeNode.Tag = devInfo[i];
+                                deviceTreeNode.ContextMenuStrip = this.deviceContextMenu;
                                 int deviceTreeNodesAdded = DeviceTreeView.Nodes[0].Nodes.Count;
                                 // Devices always go under the class node added last, which is the
                                 // one built from this same line.
-                                DeviceTreeView.Nodes[0].Nodes[deviceTreeNodesAdded-1].Nodes.Add(deviceNodeTreeView);
+                                DeviceTreeView.Nodes[0].Nodes[deviceTreeNodesAdded-1].Nodes.Add(deviceTreeNode);
 
                                 if (disabled)
                                 {
