@@ -29,49 +29,49 @@ namespace IAMTRemoteStack
         /// </summary>
         public static AmtAlert DecodeAlert(byte[] buf, int off, int len)
         {
-            BerSEQUENCE t1 = BerSEQUENCE.DecodeBER(buf, off, len);
+            BerSEQUENCE seq = BerSEQUENCE.DecodeBER(buf, off, len);
             AmtAlert amtalert = new AmtAlert();
             amtalert.ReceivedTime = DateTime.Now;
-            if ((t1.sequence.Count == 1) && (t1.sequence[0].GetType() == typeof(BerSEQUENCE)))
+            if ((seq.sequence.Count == 1) && (seq.sequence[0].GetType() == typeof(BerSEQUENCE)))
             {
-                t1 = (BerSEQUENCE)t1.sequence[0];
-                if (t1.sequence.Count == 3)
+                seq = (BerSEQUENCE)seq.sequence[0];
+                if (seq.sequence.Count == 3)
                 {
                     // Only version 0 is accepted; anything else rejects the whole packet.
-                    if (t1.sequence[0].GetType() == typeof(int) && ((int)t1.sequence[0] == 0))
-                        amtalert.TrapVersion = (int)t1.sequence[0]; else return null;
-                    if (t1.sequence[1].GetType() == typeof(BerOCTETS)) amtalert.Community = ((BerOCTETS)t1.sequence[1]).GetString(); else return null;
-                    if (t1.sequence[2].GetType() == typeof(BerSEQUENCE))
+                    if (seq.sequence[0].GetType() == typeof(int) && ((int)seq.sequence[0] == 0))
+                        amtalert.TrapVersion = (int)seq.sequence[0]; else return null;
+                    if (seq.sequence[1].GetType() == typeof(BerOCTETS)) amtalert.Community = ((BerOCTETS)seq.sequence[1]).GetString(); else return null;
+                    if (seq.sequence[2].GetType() == typeof(BerSEQUENCE))
                     {
-                        t1 = (BerSEQUENCE)t1.sequence[2];
-                        if (t1.sequence.Count == 6)
+                        seq = (BerSEQUENCE)seq.sequence[2];
+                        if (seq.sequence.Count == 6)
                         {
                             // Field 1 of the trap PDU is the agent address; field 3 is the
                             // specific trap code, and field 4 the time ticks.
-                            if (t1.sequence[1].GetType() == typeof(IPAddress)) amtalert.TrapSource = (IPAddress)t1.sequence[1]; else return null;
-                            UInt32 x1;
-                            if (t1.sequence[3].GetType() == typeof(int)) x1 = (UInt32)((int)t1.sequence[3]); else return null;
-                            EventLogRecordType x2 = new EventLogRecordType();
+                            if (seq.sequence[1].GetType() == typeof(IPAddress)) amtalert.TrapSource = (IPAddress)seq.sequence[1]; else return null;
+                            UInt32 specificTrap;
+                            if (seq.sequence[3].GetType() == typeof(int)) specificTrap = (UInt32)((int)seq.sequence[3]); else return null;
+                            EventLogRecordType record = new EventLogRecordType();
                             // The specific trap code packs sensor type, event type and offset into
                             // bytes 2, 1 and 0. For example, 0x00050F03 gives sensor type 0x05,
                             // event type 0x0F and offset 0x03.
-                            x2.EventSensorType = (Byte)((x1 & 0xFF0000) >> 16);
-                            x2.EventType = (Byte)((x1 & 0xFF00) >> 8);
-                            x2.EventOffset = (Byte)(x1 & 0xFF);
-                            if (t1.sequence[4].GetType() == typeof(UInt32)) amtalert.TimeStamp = (UInt32)t1.sequence[4]; else return null;
-                            if (t1.sequence[5].GetType() == typeof(BerSEQUENCE))
+                            record.EventSensorType = (Byte)((specificTrap & 0xFF0000) >> 16);
+                            record.EventType = (Byte)((specificTrap & 0xFF00) >> 8);
+                            record.EventOffset = (Byte)(specificTrap & 0xFF);
+                            if (seq.sequence[4].GetType() == typeof(UInt32)) amtalert.TimeStamp = (UInt32)seq.sequence[4]; else return null;
+                            if (seq.sequence[5].GetType() == typeof(BerSEQUENCE))
                             {
-                                t1 = (BerSEQUENCE)t1.sequence[5];
-                                if (t1.sequence.Count == 1)
+                                seq = (BerSEQUENCE)seq.sequence[5];
+                                if (seq.sequence.Count == 1)
                                 {
-                                    if (t1.sequence[0].GetType() == typeof(BerSEQUENCE))
+                                    if (seq.sequence[0].GetType() == typeof(BerSEQUENCE))
                                     {
-                                        t1 = (BerSEQUENCE)t1.sequence[0];
-                                        if (t1.sequence.Count == 2)
+                                        seq = (BerSEQUENCE)seq.sequence[0];
+                                        if (seq.sequence.Count == 2)
                                         {
-                                            if (t1.sequence[1].GetType() == typeof(BerOCTETS))
+                                            if (seq.sequence[1].GetType() == typeof(BerOCTETS))
                                             {
-                                                byte[] data = ((BerOCTETS)t1.sequence[1]).octets;
+                                                byte[] data = ((BerOCTETS)seq.sequence[1]).octets;
                                                 // The payload must be at least 47 bytes, which
                                                 // covers every offset read below up to index 38; 110
                                                 // is the upper bound the decoder accepts.
@@ -84,15 +84,15 @@ namespace IAMTRemoteStack
                                                     // most significant byte first.
                                                     amtalert.SequenceNumber = (UInt16)((data[16] << 8) | data[17]);
                                                     amtalert.UtcOffset = (UInt16)((data[22] << 8) | data[23]);
-                                                    x2.EventSourceType = data[25];
-                                                    x2.EventSeverity = data[26];
-                                                    x2.DeviceAddress = data[27];
-                                                    x2.SensorNumber = data[28];
-                                                    x2.Entity = data[29];
-                                                    x2.EntityInstance = data[30];
-                                                    x2.EventData = new byte[8];
-                                                    Array.Copy(data, 31, x2.EventData, 0, 8);
-                                                    amtalert.amtEvent = new AmtEvent(x2);
+                                                    record.EventSourceType = data[25];
+                                                    record.EventSeverity = data[26];
+                                                    record.DeviceAddress = data[27];
+                                                    record.SensorNumber = data[28];
+                                                    record.Entity = data[29];
+                                                    record.EntityInstance = data[30];
+                                                    record.EventData = new byte[8];
+                                                    Array.Copy(data, 31, record.EventData, 0, 8);
+                                                    amtalert.amtEvent = new AmtEvent(record);
                                                     // Both times come from the local clock at decode
                                                     // time, not from the trap's own time ticks.
                                                     amtalert.amtEvent.TimeStamp = DateTime.Now;
