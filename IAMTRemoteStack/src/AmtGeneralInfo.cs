@@ -26,7 +26,7 @@ namespace IAMTRemoteStack
         string FirmwareVersionCache = null;
         FirmwareVersionType[] VersionsCache = null;
         bool ProvisioningStateCacheSet = false;
-        uint GetProvisioningModeCache = System.UInt32.MaxValue;
+        uint ProvisioningModeCache = System.UInt32.MaxValue;
         ProvisioningStateType ProvisioningStateCache = ProvisioningStateType.ProvisioningStatePost;
 
         public AmtGeneralInfo(GeneralInfoService service)
@@ -49,7 +49,7 @@ namespace IAMTRemoteStack
             FirmwareVersionCache = null;
             VersionsCache = null;
             ProvisioningStateCacheSet = false;
-            GetProvisioningModeCache = System.UInt32.MaxValue;
+            ProvisioningModeCache = System.UInt32.MaxValue;
         }
 
         /// <summary>
@@ -110,9 +110,9 @@ namespace IAMTRemoteStack
         {
             // The raw uint is cast without range checking, so values outside 0..2 come back as
             // unnamed ProvisioningMode values.
-            if (GetProvisioningModeCache != System.UInt32.MaxValue) return (ProvisioningMode)GetProvisioningModeCache;
-            this.generalInfoService.GetProvisioningMode(out GetProvisioningModeCache);
-            return (ProvisioningMode)GetProvisioningModeCache;
+            if (ProvisioningModeCache != System.UInt32.MaxValue) return (ProvisioningMode)ProvisioningModeCache;
+            this.generalInfoService.GetProvisioningMode(out ProvisioningModeCache);
+            return (ProvisioningMode)ProvisioningModeCache;
         }
 
         public ProvisioningStateType GetProvisioningState()
