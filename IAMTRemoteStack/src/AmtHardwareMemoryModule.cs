@@ -124,7 +124,7 @@ namespace IAMTRemoteStack
             }
         }
 
-        public string MaxMediaSizeLStr
+        public string SizeLStr
         {
             get
             {
@@ -144,7 +144,7 @@ namespace IAMTRemoteStack
             }
         }
 
-        public string MaxMediaSizeSStr
+        public string SizeSStr
         {
             get
             {
@@ -167,7 +167,7 @@ namespace IAMTRemoteStack
         {
             // A zero size means an empty slot and gets its own text instead of a size and type.
             if (this.Size == 0) return Resources.HW_Memory_ToString_0;
-            return Resources.HW_Memory_ToString_1 + this.MaxMediaSizeSStr + " "+this.Type.ToString();
+            return Resources.HW_Memory_ToString_1 + this.SizeSStr + " "+this.Type.ToString();
         }
     }
 }
