@@ -135,7 +135,7 @@ namespace IAMTRemoteStack
             InfoLogEvent += new EventHandler(InfoLogEventSink);
         }
 
-        void okButton_Click(object sender, EventArgs e)
+        void closeToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Close();
         }
@@ -381,7 +381,7 @@ namespace IAMTRemoteStack
             this.closeToolStripMenuItem.Name = "closeToolStripMenuItem";
             this.closeToolStripMenuItem.Size = new System.Drawing.Size(201, 22);
             this.closeToolStripMenuItem.Text = "&Close";
-            this.closeToolStripMenuItem.Click += new System.EventHandler(this.okButton_Click);
+            this.closeToolStripMenuItem.Click += new System.EventHandler(this.closeToolStripMenuItem_Click);
             // 
             // mainStatusStrip
             // 
