@@ -88,8 +88,7 @@ namespace IAMTRemoteStack
             // AmtCallStatus name.
             if ((returnparams.Length > 0) && (returnparams[0] != null) && (returnparams[0].GetType() == typeof(UInt32)))
             {
-                uint ret = (uint)returnparams[0];
-                rets = ((AmtCallStatus)ret).ToString();
+                rets = ((AmtCallStatus)(uint)returnparams[0]).ToString();
             }
 
             // Build the return result string
