@@ -558,16 +558,16 @@ namespace AMT_Info_Browser
                 // trailing comma stays.
                 if (allowServicePorts.EndsWith(","))
                 {
-                    if (BlockPorts.Text.ToString().Length != 0)
+                    if (BlockPorts.Text.Length != 0)
                     {
-                        allowServicePorts += BlockPorts.Text.ToString();
+                        allowServicePorts += BlockPorts.Text;
                     }
                 }
                 else
                 {
-                    if (BlockPorts.Text.ToString().Length != 0)
+                    if (BlockPorts.Text.Length != 0)
                     {
-                        allowServicePorts = BlockPorts.Text.ToString();
+                        allowServicePorts = BlockPorts.Text;
                     }
                     else
                     {
@@ -577,13 +577,13 @@ namespace AMT_Info_Browser
                 strDropPorts = allowServicePorts;
             }
             else
-              if (BlockPorts.Text.ToString().Length == 0)
+              if (BlockPorts.Text.Length == 0)
             {
                 strDropPorts = null;
             }
             else
             {
-                strDropPorts = BlockPorts.Text.ToString();
+                strDropPorts = BlockPorts.Text;
             }
 
             if (boBlockPorts)

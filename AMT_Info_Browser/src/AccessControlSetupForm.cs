@@ -299,10 +299,10 @@ namespace AMT_Info_Browser
             {
                 // Tags hold the AmtUserAcl objects themselves, so realm edits made through the
                 // permissions dialog are kept here.
-                aclTempArray.Add((AmtUserAcl)enabledItem.Tag);
+                aclTempArray.Add(enabledItem.Tag);
             }
 
-            aclArray = (AmtUserAcl[])(AmtUserAcl[])aclTempArray.ToArray(typeof(AmtUserAcl));
+            aclArray = (AmtUserAcl[])aclTempArray.ToArray(typeof(AmtUserAcl));
 
             DialogResult = DialogResult.OK;
         }
