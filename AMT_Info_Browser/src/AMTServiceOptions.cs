@@ -698,7 +698,7 @@ namespace AMT_Info_Browser
                         long num = tempchr - 48;
                         int tempi = len;
                         int count = 0;
-                        int count1 = 1;
+                        int placeValue = 1;
                         for (; tempi > 0; tempi--)
                         {
                             char chr = BlockPorts.Text[tempi - 1];
@@ -711,8 +711,8 @@ namespace AMT_Info_Browser
                                 break;
                             }
                             count++;
-                            count1 *= 10;
-                            num += (chr - 48) * count1;
+                            placeValue *= 10;
+                            num += (chr - 48) * placeValue;
                             if (count > 5 || (num > 65535))
                             {
 

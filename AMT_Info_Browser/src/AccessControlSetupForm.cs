@@ -295,11 +295,11 @@ namespace AMT_Info_Browser
         {
             //Get user acls
             ArrayList aclTempArray = new ArrayList();
-            foreach (ListViewItem enabledItem in accountsListView.Items)
+            foreach (ListViewItem item in accountsListView.Items)
             {
                 // Tags hold the AmtUserAcl objects themselves, so realm edits made through the
                 // permissions dialog are kept here.
-                aclTempArray.Add(enabledItem.Tag);
+                aclTempArray.Add(item.Tag);
             }
 
             aclArray = (AmtUserAcl[])aclTempArray.ToArray(typeof(AmtUserAcl));
@@ -330,11 +330,11 @@ namespace AMT_Info_Browser
 
             //Update add/update button
             bool found = false;
-            foreach (ListViewItem enabledItem in accountsListView.Items)
+            foreach (ListViewItem item in accountsListView.Items)
             {
                 // An ordinal, case-sensitive match, so "Bob" and "bob" count as different
                 // accounts.
-                if (enabledItem.Text.CompareTo(accountUsernameTextBox.Text) == 0)
+                if (item.Text.CompareTo(accountUsernameTextBox.Text) == 0)
                 {
                     found = true;
                     break;
@@ -450,13 +450,13 @@ namespace AMT_Info_Browser
             //Find matching user account
             ListViewItem itemToRemove = null;
             AmtUserAcl aclToModify = null;
-            foreach (ListViewItem enabledItem in accountsListView.Items)
+            foreach (ListViewItem item in accountsListView.Items)
             {
                 // If names repeat, the last match wins, and only that one item is removed.
-                if (enabledItem.Text.CompareTo(accountUsernameTextBox.Text) == 0)
+                if (item.Text.CompareTo(accountUsernameTextBox.Text) == 0)
                 {
-                    aclToModify = (AmtUserAcl)enabledItem.Tag;
-                    itemToRemove = enabledItem;
+                    aclToModify = (AmtUserAcl)item.Tag;
+                    itemToRemove = item;
                 }
             }
             // Removing null has no effect when no match exists, so a new name is simply added.
@@ -556,11 +556,11 @@ namespace AMT_Info_Browser
             }
         }
 
-        public void UpdateUI(System.Globalization.CultureInfo CurObject)
+        public void UpdateUI(System.Globalization.CultureInfo culture)
         {
             // Changes the UI culture for the whole thread, so later resource lookups on this
             // thread also use it.
-            System.Threading.Thread.CurrentThread.CurrentUICulture = CurObject;
+            System.Threading.Thread.CurrentThread.CurrentUICulture = culture;
             this.Text = Program.m_ResourceManager.GetString("AccessControlSetupForm");
             AccesscontrolGrp.Text = Program.m_ResourceManager.GetString("AccesscontrolGrp");
             columnHeader1.Text = Program.m_ResourceManager.GetString("columnHeader1");

@@ -378,10 +378,10 @@ namespace AMT_Info_Browser
             DnsHostEntry = null;
         }
 
-        public void UpdateUI(CultureInfo CurObject)
+        public void UpdateUI(CultureInfo culture)
         {
            
-            System.Threading.Thread.CurrentThread.CurrentUICulture = CurObject;
+            System.Threading.Thread.CurrentThread.CurrentUICulture = culture;
         }
 
 		private void Clientpclabel_Click(object sender, EventArgs e)

@@ -60,7 +60,7 @@ namespace OffLine.Installer
             // opened.
             req.ContentLength = udata.Length;
 
-            Stream receiveStream = null;
+            Stream requestStream = null;
             try
             {
                 WebProxy proxy = WebProxy.GetDefaultProxy();
@@ -72,20 +72,20 @@ namespace OffLine.Installer
                     req.Proxy = System.Net.WebProxy.GetDefaultProxy();
                     req.Proxy.Credentials = CredentialCache.DefaultCredentials;
                 }
-                receiveStream = req.GetRequestStream();
+                requestStream = req.GetRequestStream();
             }
             catch
             {
                 // With no stream nothing is sent and no response is awaited.
-                receiveStream = null;
+                requestStream = null;
             }
 
             try
             {
-                if (receiveStream != null)
+                if (requestStream != null)
                 {
-                    receiveStream.Write(udata, 0, udata.Length);
-                    receiveStream.Close();
+                    requestStream.Write(udata, 0, udata.Length);
+                    requestStream.Close();
                     HttpWebResponse resp = (HttpWebResponse)req.GetResponse();
                     resp.Close();
                 }
