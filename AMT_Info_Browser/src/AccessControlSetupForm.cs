@@ -238,7 +238,7 @@ namespace AMT_Info_Browser
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.Name = "AccessControlSetupForm";
-            this.Load += new System.EventHandler(this.AccessControlTemplateSetupForm_Load);
+            this.Load += new System.EventHandler(this.AccessControlSetupForm_Load);
             this.UseraccountsGrp.ResumeLayout(false);
             this.groupBox3.ResumeLayout(false);
             this.groupBox3.PerformLayout();
@@ -351,7 +351,7 @@ namespace AMT_Info_Browser
 
         #endregion
 
-        private void AccessControlTemplateSetupForm_Load(object sender, EventArgs e)
+        private void AccessControlSetupForm_Load(object sender, EventArgs e)
         {
             if (ReadOnly)
             {
