@@ -280,7 +280,7 @@ namespace AMT_Info_Browser
                             // empty catch, but the loop still breaks.
                             if (filter.Filter.FilterName.StartsWith("DrTcp")==true)  //For port ranges
                             {
-                                string str = filter.Filter.FilterName.Substring(5).ToString();
+                                string str = filter.Filter.FilterName.Substring(5);
                                 string[] arr = str.Split('-');
                                 try
                                 {
@@ -335,7 +335,7 @@ namespace AMT_Info_Browser
                         {
                             if (filter.Filter.FilterName.StartsWith("AlRan") == true)  //For port ranges
                             {
-                                string str = filter.Filter.FilterName.Substring(5).ToString();
+                                string str = filter.Filter.FilterName.Substring(5);
                                 string[] arr = str.Split('-');
                                 try
                                 {
@@ -422,7 +422,7 @@ namespace AMT_Info_Browser
 					{
 						// A non-numeric start value throws FormatException here, outside the try,
 						// and reaches the caller.
-						int PortNum = Convert.ToInt32(strPortString[0].ToString());
+						int PortNum = Convert.ToInt32(strPortString[0]);
 						// A single port has no second element, so strPortString[1] throws
 						// IndexOutOfRange. The catch below is what records single ports, in
 						// iAllowFilters.
@@ -430,7 +430,7 @@ namespace AMT_Info_Browser
 						{
 							if (strPortString[1] != null)
 							{
-								int EndPortNum = Convert.ToInt32(strPortString[1].ToString());
+								int EndPortNum = Convert.ToInt32(strPortString[1]);
 								// The bounds are stored in ascending order. For example, "90-80"
 								// is stored as min 80 and max 90.
 								if (PortNum < EndPortNum)
@@ -769,7 +769,7 @@ namespace AMT_Info_Browser
 			    try 
 				{
 					// A value of -1 means no usable network adapter, and the scan is not started.
-					int msCount = (int) discovery.CalcNoOfMachines();
+					int msCount = discovery.CalcNoOfMachines();
                     if (msCount == -1)
                     {
                         MessageBox.Show(Program.m_ResourceManager.GetString("Noadaptererrormsg"), Program.m_ResourceManager.GetString("Noadaptererrormsgtle"));

@@ -397,7 +397,7 @@ namespace AMT_Info_Browser
                         int val1;
                         // A non-numeric entry throws here, outside the try below, so the exception
                         // reaches the caller.
-                        val1 = Convert.ToInt32(strPortvalues1[0].ToString());
+                        val1 = Convert.ToInt32(strPortvalues1[0]);
                         // In block mode, ports 53, 67 and 68 are refused, because the allow
                         // defaults above rely on them for DNS and DHCP. The whole request fails
                         // and both counts are reset to zero.
@@ -415,7 +415,7 @@ namespace AMT_Info_Browser
                             if (strPortvalues1[1] != null)
                             {
                                 int val2;
-                                val2 = Convert.ToInt32(strPortvalues1[1].ToString());
+                                val2 = Convert.ToInt32(strPortvalues1[1]);
                                 if (!boAllow)
                                     if ((val2 == 53) || (val2 == 67) || (val2 == 68))
                                     {
@@ -713,8 +713,8 @@ namespace AMT_Info_Browser
                     {
                         // Commands go out one by one. A failure is shown in a message and the loop
                         // goes on to the next machine.
-                        ret = obj.SendRemoteControl(PwrCommand[i], (uint)SCRIPT_SENT_VALUES.CommandContext, (byte)0, 
-                                                    (ushort)0, (ushort)0, (ushort)0);
+                        ret = obj.SendRemoteControl(PwrCommand[i], (uint)SCRIPT_SENT_VALUES.CommandContext, 0, 
+                                                    0, 0, 0);
                         // A script that is already running counts as success, so it is not
                         // reported as a failure.
                         if (ret != AmtCallStatus.Success && ret != AmtCallStatus.ScriptExecutionInProgress)

@@ -679,13 +679,13 @@ namespace AMT_Info_Browser
                         return;
                     }
                     systemSel.RebootOptions = AmtRebootOption.none;
-                    this.treeView1.SelectedNode.Tag = (object)systemSel;
+                    this.treeView1.SelectedNode.Tag = systemSel;
                     //Image served as cdrom or floppy is launched so terminal is opened.
                     OpenTerminal();
                     // The boot console flag is reset after the terminal opens, so the next action
                     // starts without it.
                     systemSel.BootConsoleEnabled = false;
-                    this.treeView1.SelectedNode.Tag = (object)systemSel;
+                    this.treeView1.SelectedNode.Tag = systemSel;
                     return;
                 }
                 else if (this.Turnoffradio.Checked)
@@ -722,7 +722,7 @@ namespace AMT_Info_Browser
                     if (this.Biosradio.Checked)
                     {
                         systemSel.RebootOptions = AmtRebootOption.useBios;
-                        this.treeView1.SelectedNode.Tag = (object)systemSel;
+                        this.treeView1.SelectedNode.Tag = systemSel;
 
                         OpenTerminal();
                     }
@@ -808,7 +808,7 @@ namespace AMT_Info_Browser
                         // later reboot does not reuse it. This runs whether or not the user
                         // confirmed.
                         systemSel.ImageOptions = AmtImageReboot.none;
-                        this.treeView1.SelectedNode.Tag = (object)systemSel;
+                        this.treeView1.SelectedNode.Tag = systemSel;
                     }
                 }
                 this.Currentstatelabel.Text = systemSel.GetSystemPowerState().ToString();
@@ -875,23 +875,23 @@ namespace AMT_Info_Browser
             // Each radio button change applies a fixed set of remote control tab options, one
             // option index per call.
             SetRemoteControlTabOptions(9u);   
-            SetRemoteControlTabOptions((uint)INDEX_SHOW_CONSOLE_ENABLED);
+            SetRemoteControlTabOptions(INDEX_SHOW_CONSOLE_ENABLED);
         }
         private void radioBIOS_CheckedChanged(object sender, EventArgs e)
         {
-             SetRemoteControlTabOptions((uint)INDEX_BOOT_WITH_BIOS_CHECKED);
-             SetRemoteControlTabOptions((uint)INDEX_SHOW_CONSOLE_ENABLED);
+             SetRemoteControlTabOptions(INDEX_BOOT_WITH_BIOS_CHECKED);
+             SetRemoteControlTabOptions(INDEX_SHOW_CONSOLE_ENABLED);
          }
 
         private void radCyclePwr_CheckedChanged(object sender, EventArgs e)
         {
-           SetRemoteControlTabOptions((uint)INDEX_CYCLE_POWER_CHECKED);
-           SetRemoteControlTabOptions((uint)INDEX_SHOW_CONSOLE_ENABLED); 
+           SetRemoteControlTabOptions(INDEX_CYCLE_POWER_CHECKED);
+           SetRemoteControlTabOptions(INDEX_SHOW_CONSOLE_ENABLED); 
         }
 
         private void radReset_CheckedChanged(object sender, EventArgs e)
         {
-          SetRemoteControlTabOptions((uint)INDEX_WARM_RESET_CHECKED);
+          SetRemoteControlTabOptions(INDEX_WARM_RESET_CHECKED);
         }
     }
 }
