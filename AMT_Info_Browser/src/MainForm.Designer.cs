@@ -1778,31 +1778,31 @@ namespace AMT_Info_Browser
                         computer.RemoteControlOptionSelected = AmtRemoteControlOptionSelected.REMOTE_POWER_OFF;
                     }
                     break;
-                case 10:
+                case INDEX_BOOT_WITH_BIOS_CHECKED:
                     if (Biosradio.Checked)
                     {
                         computer.RemoteControlOptionSelected = AmtRemoteControlOptionSelected.BOOT_TO_BIOS;
                     }
                     break;
-                case 11:
+                case INDEX_CYCLE_POWER_CHECKED:
                     if (Cyclepowerradio.Checked)
                     {
                         computer.RemoteControlOptionSelected = AmtRemoteControlOptionSelected.REMOTE_CYCLE;
                     }
                     break;
-                case 12:
+                case INDEX_WARM_RESET_CHECKED:
                     if (Resetradio.Checked)
                     {
                         computer.RemoteControlOptionSelected = AmtRemoteControlOptionSelected.REMOTE_RESET;
                     }
                     break;
-                case 15:
+                case INDEX_GRP_BOX_TARGET_IMAGE_ENABLED:
                     computer.IsTargetImageGrpBoxEnabled = SettargetimageGrp.Enabled;
                     break;
-                case 16:
+                case INDEX_GRP_BOX_NETWORK_PORT_ENABLED:
                     computer.IsNetworkPortGrpBoxEnabled = SetnetworkportGrp.Enabled;
                     break;
-                case 17:
+                case INDEX_GRP_BOX_REMOTE_CTRL_CMD_ENABLED:
                     computer.IsRemoteCtrlCmdGrpBoxEnabled = CtrlcommandsGrp.Enabled;
                     break;
             }

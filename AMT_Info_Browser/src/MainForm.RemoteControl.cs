@@ -690,7 +690,7 @@ namespace AMT_Info_Browser
                 }
                 else if (this.Turnoffradio.Checked)
                 {
-                    byte powerState = 18; //Power Down
+                    byte powerState = (byte)SCRIPT_SENT_VALUES.TurnOffValue; //Power Down
                     //If powering down, close terminal
                     if (systemSel.ControlForm != null)
                     {
@@ -704,7 +704,7 @@ namespace AMT_Info_Browser
                     if (MessageBox.Show(Program.m_ResourceManager.GetString("Powerdownconfirmation"), Program.m_ResourceManager.GetString("Powerdownconfirmationtle"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.Yes)
                     {
                         //Sending remote control(power down) command
-                        AmtCallStatus rstatus = systemSel.SendRemoteControl(powerState, 0x157, 0, 0, 0, 0);
+                        AmtCallStatus rstatus = systemSel.SendRemoteControl(powerState, (uint)SCRIPT_SENT_VALUES.CommandContext, 0, 0, 0, 0);
                         switch (rstatus)
                         {
                           // A success status and an asynchronous status both count as accepted.
@@ -746,7 +746,7 @@ namespace AMT_Info_Browser
                         // machine. Power up always changes it to 17. A power cycle changes it to
                         // 19, or to 17 when the machine is soft-off. A reset of a machine that is
                         // off or soft-off also uses 17.
-                        byte powerState = 16;
+                        byte powerState = (byte)SCRIPT_SENT_VALUES.ResetValue;
                         String dialogTitle = "";
                         String confirmationMessage = "";
                         String failMessage = "";
@@ -758,7 +758,7 @@ namespace AMT_Info_Browser
                             failMessage = Program.m_ResourceManager.GetString("Resetfailmsg");
                             if (powerstate == AmtSystem.AmtPowerStates.system_Off || powerstate == AmtSystem.AmtPowerStates.system_SoftOff)
                             {
-                                powerState = 17;
+                                powerState = (byte)SCRIPT_SENT_VALUES.TurnOnValue;
                             }
                         }
                         if (systemSel.RebootOptions == AmtRebootOption.powerUp)
@@ -766,23 +766,23 @@ namespace AMT_Info_Browser
                             dialogTitle = Program.m_ResourceManager.GetString("Powerupconfirmationmsgtle");
                             confirmationMessage = Program.m_ResourceManager.GetString("Powerupconfirmationmsg");
                             failMessage = Program.m_ResourceManager.GetString("Powerupfailmsg");
-                            powerState = 17;
+                            powerState = (byte)SCRIPT_SENT_VALUES.TurnOnValue;
                         }
                         if (systemSel.RebootOptions == AmtRebootOption.powerCycle)
                         {
-                            powerState = 19;
+                            powerState = (byte)SCRIPT_SENT_VALUES.CyclePowerValue;
                             dialogTitle = Program.m_ResourceManager.GetString("Powercycleconfirmationtle");
                             confirmationMessage = Program.m_ResourceManager.GetString("Powercycleconfirmation");
                             failMessage = Program.m_ResourceManager.GetString("Powercyclefail");
                             if (powerstate == AmtSystem.AmtPowerStates.system_SoftOff)
                             {
-                                powerState = 17;
+                                powerState = (byte)SCRIPT_SENT_VALUES.TurnOnValue;
                             }
                         }
                         if (MessageBox.Show(this, confirmationMessage, dialogTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.Yes)
                         {
                             //close terminal if resetting
-                            if (powerState == 16)
+                            if (powerState == (byte)SCRIPT_SENT_VALUES.ResetValue)
                             {
                                 if (systemSel.ControlForm != null)
                                 {
@@ -795,7 +795,7 @@ namespace AMT_Info_Browser
                                 }
                             }
                             //Sending remote control command
-                            AmtCallStatus rstatus = systemSel.SendRemoteControl(powerState, 0x157, 0, 0, 0, 0);
+                            AmtCallStatus rstatus = systemSel.SendRemoteControl(powerState, (uint)SCRIPT_SENT_VALUES.CommandContext, 0, 0, 0, 0);
                             switch (rstatus)
                             {
                               case AmtCallStatus.Success:{ break; }
@@ -830,10 +830,10 @@ namespace AMT_Info_Browser
                 // The power state sent depends on the current state: 17 is the default here, and
                 // 16 is used instead when the machine reports On or Sleep. The other states keep
                 // 17.
-                byte powerState = 17; // This state is required to see the BIOS Screen
+                byte powerState = (byte)SCRIPT_SENT_VALUES.TurnOnValue; // This state is required to see the BIOS Screen
                 if (powerstate == AmtSystem.AmtPowerStates.system_On || powerstate == AmtSystem.AmtPowerStates.system_Sleep)
                 {
-                    powerState = 16;
+                    powerState = (byte)SCRIPT_SENT_VALUES.ResetValue;
                 }
                 if ((system == null) || (system.state != AmtSystemObjState.Connected))
                 {
@@ -852,7 +852,7 @@ namespace AMT_Info_Browser
                         System.Threading.Thread.Sleep(100);
                     }
                     //Sending command for booting into bios setup using remote control
-                    AmtCallStatus rstatus = system.SendRemoteControl(powerState, 0x157, 193, 8, 0, 1);
+                    AmtCallStatus rstatus = system.SendRemoteControl(powerState, (uint)SCRIPT_SENT_VALUES.CommandContext, 193, 8, 0, 1);
                     switch (rstatus)
                     {
                       case AmtCallStatus.Success:{break;}
