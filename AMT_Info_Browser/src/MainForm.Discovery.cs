@@ -23,23 +23,10 @@ namespace AMT_Info_Browser
 		//uint is read into IPAddress class and return the IPAddress generated value from this class.
 		private uint GetUintForIP(IPAddressControl CurrAddr)
 		{
-			byte[] tmpVal;
-			uint returnVal;
-			try
-			{
-				tmpVal = CurrAddr.GetAddressBytes();
-				Array.Reverse(tmpVal);
-				IPAddress addr = new IPAddress(tmpVal);
-				returnVal=(BitConverter.ToUInt32(addr.GetAddressBytes(), 0));
-
-			}
-			catch
-			{
-				// Rethrows with the stack unchanged, so a malformed control value reaches the
-				// caller as the original exception.
-				throw;
-			}
-			return returnVal;
+			byte[] tmpVal = CurrAddr.GetAddressBytes();
+			Array.Reverse(tmpVal);
+			IPAddress addr = new IPAddress(tmpVal);
+			return BitConverter.ToUInt32(addr.GetAddressBytes(), 0);
 		}
 
 		private void AMTForm_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)

@@ -42,7 +42,6 @@ namespace AMT_Info_Browser
                 foreach (AmtSerialSystemSettings system in systemarr)
                 {
                     // Create info node and add it to the root node.
-                    TreeNode localnode = new TreeNode(system.Hostname + " / " + system.Username, 16, 16);
                     AddComputer(system.GetSystem());
                 }
             }
@@ -455,7 +454,6 @@ namespace AMT_Info_Browser
             // The whole tab strip and client area are repainted for each item drawn. Every tab is
             // redrawn, not just e.Index.
             Rectangle tabRect = this.Tabcontrol.GetTabRect(e.Index);
-            TabPage page = this.Tabcontrol.TabPages[e.Index];
 
             Rectangle clientRect = this.Tabcontrol.ClientRectangle;
             Brush br = new SolidBrush(System.Drawing.SystemColors.Window);
@@ -465,7 +463,6 @@ namespace AMT_Info_Browser
 
             // Draw a border around the TabPages.
             Rectangle displayRect = this.Tabcontrol.DisplayRectangle;
-            int border3DWidth = SystemInformation.Border3DSize.Width;
             Pen pen = new Pen(System.Drawing.Color.FromArgb(196, 196, 196));
             // The page border is drawn one pixel wider and two taller than the display area, so it
             // sits just outside the page content.
@@ -557,7 +554,6 @@ namespace AMT_Info_Browser
         {
             Graphics gr = e.Graphics;
             Rectangle tabRect = this.tabcontrol2.GetTabRect(e.Index);
-            TabPage page = this.tabcontrol2.TabPages[e.Index];
 
             Rectangle clientRect = this.tabcontrol2.ClientRectangle;
             Brush br = new SolidBrush(System.Drawing.SystemColors.Window);
@@ -567,7 +563,6 @@ namespace AMT_Info_Browser
 
             // Draw a border around the TabPages.
             Rectangle displayRect = this.tabcontrol2.DisplayRectangle;
-            int border3DWidth = SystemInformation.Border3DSize.Width;
             Pen pen = new Pen(System.Drawing.Color.FromArgb(196, 196, 196));
             displayRect.Inflate(1, 2);
             gr.DrawRectangle(pen, displayRect);

@@ -666,8 +666,7 @@ namespace AMT_Info_Browser
                 // The log is unfrozen before it is cleared, so a freeze set with the Stop button
                 // never carries over past a clear.
                 computer.Events.FreezeEventLog(false);
-                AmtCallStatus uclrp = computer.Events.ClearLog();
-                if (uclrp != AmtCallStatus.Success)
+                if (computer.Events.ClearLog() != AmtCallStatus.Success)
                 {
                     MessageBox.Show(Program.m_ResourceManager.GetString("Eventlogclearfailmsg"));
                 }
@@ -703,8 +702,7 @@ namespace AMT_Info_Browser
                 {
                     return;
                 }
-                AmtCallStatus frzp = computer.Events.FreezeEventLog(true);
-                if (frzp != AmtCallStatus.Success)
+                if (computer.Events.FreezeEventLog(true) != AmtCallStatus.Success)
                 {
                     MessageBox.Show(Program.m_ResourceManager.GetString("Eventlogclearfailmsg"));
                 }
