@@ -673,7 +673,7 @@ namespace AMT_Info_Browser
             this.tabcontrol2.Location = new System.Drawing.Point(10, 22);
             this.tabcontrol2.Name = "tabcontrol2";
             this.tabcontrol2.Size = new System.Drawing.Size(720, 554);
-            this.tabcontrol2.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.tabControl1_DrawItem);
+            this.tabcontrol2.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.tabcontrol2_DrawItem);
             // Connectiontab
             this.Connectiontab.Controls.Add(this.ConnectionGrp);
             this.Connectiontab.Controls.Add(this.GeneralinfoGrp);
@@ -1668,11 +1668,11 @@ namespace AMT_Info_Browser
         }
         private void discoveryListView_MouseDown(object sender, MouseEventArgs e)
         {
-            ListViewItem selectedNode = discoveryListView.GetItemAt(e.X, e.Y);
+            ListViewItem selectedItem = discoveryListView.GetItemAt(e.X, e.Y);
 
             int i;
 
-            if (selectedNode == null)
+            if (selectedItem == null)
             {
                 for (i = 0; i < contextMenuStrip1.Items.Count; i++)
                 {
@@ -1699,7 +1699,7 @@ namespace AMT_Info_Browser
             }
 
 
-            AmtSystem computer = (AmtSystem)selectedNode.Tag;
+            AmtSystem computer = (AmtSystem)selectedItem.Tag;
             if (computer != null)
             {
                 if (computer.state == AmtSystemObjState.Connected)

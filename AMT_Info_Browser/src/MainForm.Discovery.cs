@@ -23,9 +23,9 @@ namespace AMT_Info_Browser
 		//uint is read into IPAddress class and return the IPAddress generated value from this class.
 		private uint GetUintForIP(IPAddressControl CurrAddr)
 		{
-			byte[] tmpVal = CurrAddr.GetAddressBytes();
-			Array.Reverse(tmpVal);
-			IPAddress addr = new IPAddress(tmpVal);
+			byte[] addressBytes = CurrAddr.GetAddressBytes();
+			Array.Reverse(addressBytes);
+			IPAddress addr = new IPAddress(addressBytes);
 			return BitConverter.ToUInt32(addr.GetAddressBytes(), 0);
 		}
 
@@ -178,7 +178,7 @@ namespace AMT_Info_Browser
 			try
 			{
                 TreeNode selectedNode = treeView1.SelectedNode;
-                bool connectedToPolicy = false;
+                bool policyFound = false;
                 AmtSystem connectedSelectedSystem = (AmtSystem)selectedNode.Tag;
                 if (connectedSelectedSystem == null){
                     return;
@@ -212,7 +212,7 @@ namespace AMT_Info_Browser
                         {
                             Antispoofingcheck.Checked = true;
                         }
-                        connectedToPolicy = true;
+                        policyFound = true;
                         if (policy.Policy.DefaultTXFilter.ActionDrop)
                         {
                             Allowservicesradio.Checked = true;
@@ -228,7 +228,7 @@ namespace AMT_Info_Browser
                     }
                 }
 
-                if (connectedToPolicy)
+                if (policyFound)
                 {
                     CircuitBreakerFilterInfoType[] filters = connectedSelectedSystem.CircuitBreaker.GetCircuitBreakerFilters();
                     Nopingcheck.Checked = false;
@@ -393,11 +393,11 @@ namespace AMT_Info_Browser
         }
 		
         //sets port filters
-		public void SetAllowServices(AMTServiceOptions Obj1)
+		public void SetAllowServices(AMTServiceOptions serviceOptions)
 		{
-			if (Obj1.strDropPorts != null)
+			if (serviceOptions.strDropPorts != null)
 			{
-				string[] str = Obj1.strDropPorts.Split(',');
+				string[] str = serviceOptions.strDropPorts.Split(',');
 				iAllowFilterCount = 0;
 				iAllowRange = 0;
 				foreach (string tempStr in str)
@@ -516,10 +516,10 @@ namespace AMT_Info_Browser
                 computer.CircuitBreaker.CircuitBreakerRemoveFilter(filter.FilterCreationHandle);
             }
 
-            CircuitBreakerPolicyType policyconn = GetPolicy(computer);
-            if (policyconn != null) 
+            CircuitBreakerPolicyType newPolicy = GetPolicy(computer);
+            if (newPolicy != null) 
             {
-                uint policyHandle = computer.CircuitBreaker.CircuitBreakerCreatePolicy(policyconn);
+                uint policyHandle = computer.CircuitBreaker.CircuitBreakerCreatePolicy(newPolicy);
                 // uint.MaxValue is treated as a failed create. In that case no policy is enabled
                 // and the user is asked to remove and retry.
                 if (policyHandle != uint.MaxValue)
@@ -647,28 +647,28 @@ namespace AMT_Info_Browser
 			{
 				ListViewItem item;
 				int itemImageLocation = 17;
-                AmtSystem tag1=null;
+                AmtSystem discoveredSystem=null;
                 if (computer.IpAddress!=null)
                 {
 
-                    tag1=new AmtSystem(computer.IpAddress.ToString(),0,"","",false,false);
-                    tag1.boDNSNameFound=true;
-                    tag1.DnsIPaddress=computer.IpAddress;
-                    tag1.PCName=computer.Hostname;
+                    discoveredSystem=new AmtSystem(computer.IpAddress.ToString(),0,"","",false,false);
+                    discoveredSystem.boDNSNameFound=true;
+                    discoveredSystem.DnsIPaddress=computer.IpAddress;
+                    discoveredSystem.PCName=computer.Hostname;
 
-                    item= new ListViewItem(new string[] {(computer.Hostname + " - " + tag1.DnsIPaddress +"-" +computer.Info), Program.m_ResourceManager.GetString("Connectionstatus3")},itemImageLocation);
+                    item= new ListViewItem(new string[] {(computer.Hostname + " - " + discoveredSystem.DnsIPaddress +"-" +computer.Info), Program.m_ResourceManager.GetString("Connectionstatus3")},itemImageLocation);
                 }
                 else
                 {
 
-                    tag1=new AmtSystem(computer.Hostname,0,"","",false,false);
-                    tag1.boDNSNameFound=false;
-                    tag1.PCName=null;
+                    discoveredSystem=new AmtSystem(computer.Hostname,0,"","",false,false);
+                    discoveredSystem.boDNSNameFound=false;
+                    discoveredSystem.PCName=null;
                     item= new ListViewItem(new string[] {(computer.Hostname + "-" +computer.Info), Program.m_ResourceManager.GetString("Connectionstatus3")},itemImageLocation);               
                
                 }
                 
-                item.Tag = tag1;
+                item.Tag = discoveredSystem;
 
 				discoveryProgressBar.Increment(1);
 
@@ -677,7 +677,7 @@ namespace AMT_Info_Browser
 				foreach(TreeNode t in rootNode.Nodes)
 				{
 					AmtSystem amtComputer=(AmtSystem)t.Tag;
-					if (amtComputer.HostName == tag1.HostName)
+					if (amtComputer.HostName == discoveredSystem.HostName)
 					{
 						item.Tag = t.Tag;
 						if (amtComputer.state == AmtSystemObjState.connected)
@@ -863,7 +863,7 @@ namespace AMT_Info_Browser
         //Delete key event on TreeView
 		private void treeView1_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			bool ischeck=false;
+			bool bFound=false;
 			if (e.KeyCode == Keys.Delete)
 			{
 				TreeNode treeNode = treeView1.SelectedNode;
@@ -880,15 +880,15 @@ namespace AMT_Info_Browser
 							AmtSystem computer = (AmtSystem)item.Tag;
 							if (amtComputer.HostName==computer.HostName )
 							{
-								ischeck=true;
+								bFound=true;
 								break;
 							}
 						}
-						// After the loop, item is the last row examined. ischeck confirms that it
+						// After the loop, item is the last row examined. bFound confirms that it
 						// is the matching host before it is removed.
 						if(item!=null)
 						{
-							if(ischeck==true)
+							if(bFound==true)
 							{
 								discoveryListView.Items.Remove(item);
 							}

@@ -369,29 +369,29 @@ namespace AMT_Info_Browser
         Description:    This function sets values to block or allow services based on 
                         radio button click for "Next Port Services Drop"
         Parameters: 
-            Obj1 : Object of AMTServiceOptions containing port category values
+            serviceOptions : Object of AMTServiceOptions containing port category values
             boAllow: true if allow button is clicked, false if block button is clicked
         Return Value:   
             Boolean: Fail or Pass
         **/
-        public bool boSetBlockLimitedServices(AMTServiceOptions Obj1, bool boAllow)
+        public bool boSetBlockLimitedServices(AMTServiceOptions serviceOptions, bool boAllow)
         {
             string[] strPortvalues;
             string[] strPortvalues1;
             char[] delim = { ',' };
             char[] delim1 = { '-' };
-            if (Obj1.strDropPorts != null)
+            if (serviceOptions.strDropPorts != null)
             {
                 // The input is a comma-separated list where each entry is a single port or a
                 // "low-high" range, for example "80,1000-2000".
-                strPortvalues = Obj1.strDropPorts.Split(delim);
+                strPortvalues = serviceOptions.strDropPorts.Split(delim);
 
                 iDropFilterCount = 0;
                 iDropRange = 0;
 
-                foreach (string ch in strPortvalues)
+                foreach (string entry in strPortvalues)
                 {
-                    strPortvalues1 = ch.Split(delim1);
+                    strPortvalues1 = entry.Split(delim1);
                     if (strPortvalues1[0] != null && strPortvalues1[0].Length > 0)
                     {
                         int val1;
@@ -473,7 +473,7 @@ namespace AMT_Info_Browser
             if (treeView1.SelectedNode == null) return;
             AmtSystem obj = (AmtSystem)treeView1.SelectedNode.Tag;
 
-            AMTServiceOptions obj1 =
+            AMTServiceOptions servicesDialog =
                     new AMTServiceOptions( this, 
                                             obj, 
                                             iDropFilters, 
@@ -483,7 +483,7 @@ namespace AMT_Info_Browser
 
             try
             {
-                obj1.ShowDialog(this);
+                servicesDialog.ShowDialog(this);
             }
             catch (Exception E)
             {
@@ -919,12 +919,12 @@ namespace AMT_Info_Browser
             if (treeView1.SelectedNode == null) return;
             AmtSystem obj = (AmtSystem)treeView1.SelectedNode.Tag;
 
-            AMTServiceOptions obj1;
+            AMTServiceOptions servicesDialog;
 
-            obj1 = new AMTServiceOptions(this, obj, iAllowFilters, iAllowFilterCount, iAllowRange, false);
+            servicesDialog = new AMTServiceOptions(this, obj, iAllowFilters, iAllowFilterCount, iAllowRange, false);
             try
             {
-                obj1.ShowDialog(this);
+                servicesDialog.ShowDialog(this);
             }
             catch (Exception E)
             {

@@ -96,8 +96,8 @@ namespace AMT_Info_Browser
                     // Add the target to the tree.
                     foreach (TreeNode node in this.rootNode.Nodes)
                     {
-                        AmtSystem x = (AmtSystem)node.Tag;
-                        if (x.HostName == target.HostName)
+                        AmtSystem nodeSystem = (AmtSystem)node.Tag;
+                        if (nodeSystem.HostName == target.HostName)
                         {
                             FIND_FLAG = true;
                             node.Tag = target; // update the tree with the known, active, system.
@@ -183,20 +183,20 @@ namespace AMT_Info_Browser
             {
                Excel.Application appExcel = new Excel.Application();
                Excel._Worksheet sheetWork;
-               Excel._Workbook sheetMove;
+               Excel._Workbook workbook;
                Excel.Workbooks books = appExcel.Workbooks;
                appExcel.Visible = false;
                // The delete above means this branch only runs if the file reappears in between.
                // Normally a new workbook is added.
                if (File.Exists(filepath))
                {
-                  sheetMove = books.Open(filepath, 0, false, 5, "", "", false, Excel.XlPlatform.xlWindows, "", true, false, 0, true, false, false);
+                  workbook = books.Open(filepath, 0, false, 5, "", "", false, Excel.XlPlatform.xlWindows, "", true, false, 0, true, false, false);
                    sheetWork = (Excel._Worksheet)appExcel.ActiveSheet;
                    sheetWork.Name = "Log Events";
                 }
                 else
                 {
-                   sheetMove = books.Add(System.Reflection.Missing.Value);
+                   workbook = books.Add(System.Reflection.Missing.Value);
                    sheetWork = (Excel._Worksheet)appExcel.ActiveSheet;
                    sheetWork.Name = "Log Events";
                 }
@@ -221,23 +221,23 @@ namespace AMT_Info_Browser
                }
                if (File.Exists(filepath))
                {
-                  sheetMove.Save();
+                  workbook.Save();
                }
                else
                {
-                  sheetMove.SaveAs(filepath, System.Reflection.Missing.Value, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
+                  workbook.SaveAs(filepath, System.Reflection.Missing.Value, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                                     Excel.XlSaveAsAccessMode.xlNoChange, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                }
                // The workbook is closed and Excel quit before the COM references are released.
                // Otherwise the hidden Excel process can stay running.
-               sheetMove.Close(false, filepath, Type.Missing);
+               workbook.Close(false, filepath, Type.Missing);
                appExcel.Quit();
                
                // References are released from innermost to outermost, ending with the application.
                NAR(font1);
                NAR(rangeSet);
                NAR(sheetWork);
-               NAR(sheetMove);
+               NAR(workbook);
                NAR(books);
                NAR(appExcel);
 
@@ -550,7 +550,7 @@ namespace AMT_Info_Browser
         }
 
 
-        private void tabControl1_DrawItem(Object sender, DrawItemEventArgs e)
+        private void tabcontrol2_DrawItem(Object sender, DrawItemEventArgs e)
         {
             Graphics gr = e.Graphics;
             Rectangle tabRect = this.tabcontrol2.GetTabRect(e.Index);

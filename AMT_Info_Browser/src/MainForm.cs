@@ -987,10 +987,10 @@ namespace AMT_Info_Browser
             for (counter = 0; counter < discoveryListView.Items.Count; counter++)
             {
                 listItem = discoveryListView.Items[counter];
-                AmtSystem computer1 = (AmtSystem)listItem.Tag;
+                AmtSystem listedSystem = (AmtSystem)listItem.Tag;
                 // Only the matching discovery row is removed. Its system object is disposed first,
                 // and the loop stops at the first match.
-                if (computer.HostName == computer1.HostName)
+                if (computer.HostName == listedSystem.HostName)
                 {
                     computer.Dispose();
                     Connectbutton.Text = Program.m_ResourceManager.GetString("Connectbutton");
