@@ -397,12 +397,12 @@ namespace AMT_Info_Browser
 		{
 			if (serviceOptions.strDropPorts != null)
 			{
-				string[] str = serviceOptions.strDropPorts.Split(',');
+				string[] entries = serviceOptions.strDropPorts.Split(',');
 				iAllowFilterCount = 0;
 				iAllowRange = 0;
-				foreach (string tempStr in str)
+				foreach (string entry in entries)
 				{
-					string[] strPortString = tempStr.Split('-');
+					string[] strPortString = entry.Split('-');
 					// Entries are "port" or "start-end" and are separated by commas. An empty
 					// entry, such as one left by a trailing comma, is skipped.
 					if ((strPortString[0] != null) && (strPortString[0].Length > 0))

@@ -377,7 +377,7 @@ namespace AMT_Info_Browser
         public bool boSetBlockLimitedServices(AMTServiceOptions serviceOptions, bool boAllow)
         {
             string[] strPortvalues;
-            string[] strPortvalues1;
+            string[] strEntryPorts;
             char[] delim = { ',' };
             char[] delim1 = { '-' };
             if (serviceOptions.strDropPorts != null)
@@ -391,18 +391,18 @@ namespace AMT_Info_Browser
 
                 foreach (string entry in strPortvalues)
                 {
-                    strPortvalues1 = entry.Split(delim1);
-                    if (strPortvalues1[0] != null && strPortvalues1[0].Length > 0)
+                    strEntryPorts = entry.Split(delim1);
+                    if (strEntryPorts[0] != null && strEntryPorts[0].Length > 0)
                     {
-                        int val1;
+                        int startPort;
                         // A non-numeric entry throws here, outside the try below, so the exception
                         // reaches the caller.
-                        val1 = Convert.ToInt32(strPortvalues1[0]);
+                        startPort = Convert.ToInt32(strEntryPorts[0]);
                         // In block mode, ports 53, 67 and 68 are refused, because the allow
                         // defaults above rely on them for DNS and DHCP. The whole request fails
                         // and both counts are reset to zero.
                         if (!boAllow)
-                            if ((val1 == 53) || (val1 == 67) || (val1 == 68))
+                            if ((startPort == 53) || (startPort == 67) || (startPort == 68))
                             {
                                 iDropFilterCount = iDropRange = 0;
                                 return false;
@@ -412,36 +412,36 @@ namespace AMT_Info_Browser
                             // A single port has no "-", so reading index 1 throws
                             // IndexOutOfRangeException. The catch below treats that case as a
                             // single port.
-                            if (strPortvalues1[1] != null)
+                            if (strEntryPorts[1] != null)
                             {
-                                int val2;
-                                val2 = Convert.ToInt32(strPortvalues1[1]);
+                                int endPort;
+                                endPort = Convert.ToInt32(strEntryPorts[1]);
                                 if (!boAllow)
-                                    if ((val2 == 53) || (val2 == 67) || (val2 == 68))
+                                    if ((endPort == 53) || (endPort == 67) || (endPort == 68))
                                     {
                                         iDropFilterCount = iDropRange = 0;
                                         return false;
                                     }
                                 // Ranges are stored low to high whatever order was typed, so
                                 // "2000-1000" becomes min 1000 and max 2000.
-                                if (val1 < val2)
+                                if (startPort < endPort)
                                 {
-                                    ObjDropRange[iDropRange].min = val1;
-                                    ObjDropRange[iDropRange].max = val2;
+                                    ObjDropRange[iDropRange].min = startPort;
+                                    ObjDropRange[iDropRange].max = endPort;
                                 }
                                 else
                                 {
-                                    ObjDropRange[iDropRange].min = val2;
-                                    ObjDropRange[iDropRange].max = val1;
+                                    ObjDropRange[iDropRange].min = endPort;
+                                    ObjDropRange[iDropRange].max = startPort;
                                 }
                                 iDropRange++;
                             }
                         }
                         catch   //no range exists only drop ports
                         {
-                            if (strPortvalues1[0].Length != 0)
+                            if (strEntryPorts[0].Length != 0)
                             {
-                                iDropFilters[iDropFilterCount] = Convert.ToInt32(strPortvalues1[0]);
+                                iDropFilters[iDropFilterCount] = Convert.ToInt32(strEntryPorts[0]);
                                 if( ! boAllow)
                                 {
                                     if (iDropFilters[iDropFilterCount] == 53 || iDropFilters[iDropFilterCount] == 67
