@@ -118,10 +118,10 @@ namespace AMT_Info_Browser
 			row.bPhysAddr = new byte[MAXLEN_PHYSADDR];
 			Array.Copy(row.bPhysAddr, row.bPhysAddr, MAXLEN_PHYSADDR);
 			row.dwAddr = (uint)dest;
-			row.dwIndex = (uint)2;
+			row.dwIndex = 2;
 			// Six bytes is the length of an Ethernet MAC address.
 			row.dwPhysAddrLen = MAX_ADAPTER_ADDRESS_LENGTH;
-			row.dwType = (uint)3;
+			row.dwType = 3;
 			return row;
 		}
 
@@ -1383,7 +1383,7 @@ namespace AMT_Info_Browser
 				// Write Excel Header
 				if(wsobj.Cells[1,1].ToString() != excelHeader[0].ToString())
 				{
-					oRange = (Excel.Range)wsobj.get_Range("A1","H1");
+					oRange = wsobj.get_Range("A1","H1");
 					tmpfont = oRange.Font;
 					tmpfont.Bold = true;
 					oRange.set_Value(System.Reflection.Missing.Value, excelHeader); 
@@ -1781,7 +1781,7 @@ namespace AMT_Info_Browser
 
 			// Free space is total storage minus what is already allocated. The earlier removal of
 			// old blocks is counted in it.
-			available_non_partner_storage = (uint)(tmpStorage.TotalStorage - tmpStorage.TotalAllocatedStorage);
+			available_non_partner_storage = tmpStorage.TotalStorage - tmpStorage.TotalAllocatedStorage;
 			if( available_non_partner_storage == 0 )
 			{
 				System.Windows.Forms.Cursor.Current = Cursors.Default;
@@ -1809,8 +1809,8 @@ namespace AMT_Info_Browser
 				}
 				else
 				{
-					uint sizeDevideResult = (uint)(fileDataSize_dword / 4096);
-					Block_Size_dword = (uint)( (sizeDevideResult*4096) + 4096 );
+					uint sizeDevideResult = fileDataSize_dword / 4096;
+					Block_Size_dword = (sizeDevideResult*4096) + 4096;
 				}
 
 				// Write the file data into new block 
@@ -1845,7 +1845,7 @@ namespace AMT_Info_Browser
 						}
 					}
 					if( curAllocation == null )
-						curAllocation = computer.Storage.AddStorageFpaclEntry( VENDOR_NAME, APPLICATION_NAME, (uint)(MAX_PARTNER_STORAGE_SIZE) );
+						curAllocation = computer.Storage.AddStorageFpaclEntry( VENDOR_NAME, APPLICATION_NAME, MAX_PARTNER_STORAGE_SIZE );
 			
 					computer.Storage.AllocateBlock( ENTERPRISE_NAME, VENDOR_NAME, APPLICATION_NAME, STORAGE_BLOCK_NAME, Block_Size_dword);
 					// The application is looked up again after allocation, because the blocks
@@ -2070,7 +2070,7 @@ namespace AMT_Info_Browser
 							Assets_MajorInfo += RAM_INFO_HEADER;
 							foreach(AmtHardwareMemoryModule mem_mod in memory)
 							{
-								mem_size = (UInt64)mem_mod.Size/1024;
+								mem_size = mem_mod.Size/1024;
 								Assets_MajorInfo = Assets_MajorInfo + index.ToString() + "-" + mem_size.ToString() + " MB ";
 								index++;
 							}
@@ -2284,7 +2284,7 @@ namespace AMT_Info_Browser
 				if( item.GetType() == typeof( ListViewItem ) && e.ColumnIndex == 0 )
 				{
 					x = rect.X + 2;
-					ListViewItem lvi = (ListViewItem) item;
+					ListViewItem lvi = item;
 					AmtEvent eve = (AmtEvent)lvi.Tag;
 					if (eve != null)
 					{
