@@ -136,18 +136,10 @@ namespace AMT_Info_Browser
 		{
 			byte[] ip = BitConverter.GetBytes(iData);
 			string strIpAdr;
-			try
-			{
-				strIpAdr = ip[3].ToString();
-				strIpAdr += "." + ip[2].ToString();
-				strIpAdr += "." + ip[1].ToString();
-				strIpAdr += "." + ip[0].ToString();
-			}
-			catch (Exception)
-			{
-				// Failures are rethrown unchanged to the caller.
-				throw;
-			}
+			strIpAdr = ip[3].ToString();
+			strIpAdr += "." + ip[2].ToString();
+			strIpAdr += "." + ip[1].ToString();
+			strIpAdr += "." + ip[0].ToString();
 
 			return strIpAdr;
 		}
