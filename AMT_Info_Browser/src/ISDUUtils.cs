@@ -151,9 +151,8 @@ namespace AMT_Info_Browser
 		public static CircuitBreakerFilterType GetAllowARP()
 		{
 			CircuitBreakerFilterType filter;
-			string allowArpStr = "AllowARP";
 			filter = new CircuitBreakerFilterType();
-			filter.FilterName = allowArpStr;
+			filter.FilterName = "AllowARP";
 			// Profile 3 is used by the allow filters in this file and profile 4 by the block
 			// filters.
 			filter.FilterDirection = 0;
@@ -176,8 +175,7 @@ namespace AMT_Info_Browser
 		public static CircuitBreakerFilterType GetAllowPingFilter(AmtSystem computer)
 		{
 			CircuitBreakerFilterType filter = new CircuitBreakerFilterType();
-			string allowPingStr = "AllowPing";
-			filter.FilterName = allowPingStr;
+			filter.FilterName = "AllowPing";
 			filter.FilterDirection = 0;
 			filter.FilterProfile = 3;
 			filter.FilterPacket = new CircuitBreakerPacketType();
@@ -222,9 +220,8 @@ namespace AMT_Info_Browser
 		public static CircuitBreakerFilterType GetNoPingFilter(AmtSystem computer)
 		{
 			CircuitBreakerFilterType filter;
-			string NoPingStr = "NoPing";
 			filter = new CircuitBreakerFilterType();
-			filter.FilterName = NoPingStr;
+			filter.FilterName = "NoPing";
 			filter.FilterDirection = 0;
 			filter.FilterProfile = 4;
 			filter.FilterPacket = new CircuitBreakerPacketType();
@@ -264,8 +261,7 @@ namespace AMT_Info_Browser
 		public static CircuitBreakerFilterType GetPassThruLocalAcess(AmtSystem computer)
 		{
 			CircuitBreakerFilterType filter = new CircuitBreakerFilterType();
-			string allowLocal = "PassThruLocal";
-			filter.FilterName = allowLocal;
+			filter.FilterName = "PassThruLocal";
 			filter.FilterDirection = 0;
 			filter.FilterProfile = 3;
 			filter.FilterPacket = new CircuitBreakerPacketType();
@@ -309,11 +305,10 @@ namespace AMT_Info_Browser
 		public static CircuitBreakerFilterType GetFilterToDropPortOnTCP(AmtSystem computer, int DropPort)
 		{
 			CircuitBreakerFilterType filter;
-			string drpTCP = "FltDrpTCP";
 			filter = new CircuitBreakerFilterType();
 			// The name is the prefix plus the port, for example "FltDrpTCP3260".
 			// PrintAssetsAndPolicy recognises this prefix and reads the port from character 9 on.
-			filter.FilterName = drpTCP + DropPort.ToString();
+			filter.FilterName = "FltDrpTCP" + DropPort.ToString();
 			filter.FilterDirection = 0;
 			filter.FilterProfile = 4;
 			filter.FilterPacket = new CircuitBreakerPacketType();
@@ -370,10 +365,9 @@ namespace AMT_Info_Browser
 		public static CircuitBreakerFilterType GetFilterToDropPortOnTCP(AmtSystem computer, int minDropPort, int maxDropPort)
 		{
 			CircuitBreakerFilterType filter;
-			string drpTCP = "DrTcp";
 			filter = new CircuitBreakerFilterType();
 			// The range name embeds both bounds, for example "DrTcp3260-3270".
-			filter.FilterName = drpTCP + minDropPort.ToString() + "-" + maxDropPort.ToString();
+			filter.FilterName = "DrTcp" + minDropPort.ToString() + "-" + maxDropPort.ToString();
 			filter.FilterDirection = 0;
 			filter.FilterProfile = 4;
 			filter.FilterPacket = new CircuitBreakerPacketType();
@@ -427,9 +421,8 @@ namespace AMT_Info_Browser
 		public static CircuitBreakerFilterType GetFilterToAllowPortOnTCP(AmtSystem computer, int DropPort)
 		{
 			CircuitBreakerFilterType filter;
-			string alwTCP = "FltAlwTCP";
 			filter = new CircuitBreakerFilterType();
-			filter.FilterName = alwTCP + DropPort.ToString();
+			filter.FilterName = "FltAlwTCP" + DropPort.ToString();
 			filter.FilterDirection = 0;
 			filter.FilterProfile = 3;
 			filter.FilterPacket = new CircuitBreakerPacketType();
@@ -482,10 +475,9 @@ namespace AMT_Info_Browser
 		public static CircuitBreakerFilterType GetFilterToAllowPortOnTCP(AmtSystem computer, int minDropPort, int maxDropPort)
 		{
 			CircuitBreakerFilterType filter;
-			string alwTCP = "AlRan";
 			filter = new CircuitBreakerFilterType();
 			// The range name embeds both bounds, for example "AlRan3260-3270".
-			filter.FilterName = alwTCP + minDropPort.ToString() + "-" + maxDropPort.ToString();
+			filter.FilterName = "AlRan" + minDropPort.ToString() + "-" + maxDropPort.ToString();
 			filter.FilterDirection = 0;
 			filter.FilterProfile = 3;
 			filter.FilterPacket = new CircuitBreakerPacketType();
@@ -537,9 +529,8 @@ namespace AMT_Info_Browser
 		public static CircuitBreakerFilterType GetFilterToAllowAllTCPPorts(AmtSystem computer)
 		{
 			CircuitBreakerFilterType filter;
-			string alwTCP = "AllowTCP";
 			filter = new CircuitBreakerFilterType();
-			filter.FilterName = alwTCP;
+			filter.FilterName = "AllowTCP";
 			filter.FilterDirection = 0;
 			filter.FilterProfile = 3;
 			filter.FilterPacket = new CircuitBreakerPacketType();
@@ -588,11 +579,10 @@ namespace AMT_Info_Browser
 		public static CircuitBreakerFilterType GetFilterToDropPortOnUDP(AmtSystem computer, int DropPort)
 		{
 			CircuitBreakerFilterType filter;
-			string drpUDP = "FltDrpUDP";
 			filter = new CircuitBreakerFilterType();
 			// The name "FltDrpUDP" plus the port is decoded the same way as the TCP form when
 			// printing.
-			filter.FilterName = drpUDP + DropPort.ToString();
+			filter.FilterName = "FltDrpUDP" + DropPort.ToString();
 			filter.FilterDirection = 0;
 			filter.FilterProfile = 4; 
 			filter.FilterPacket = new CircuitBreakerPacketType();
@@ -644,9 +634,8 @@ namespace AMT_Info_Browser
 		public static CircuitBreakerFilterType GetFilterToAllowPortOnUDP(AmtSystem computer, int DropPort)
 		{
 			CircuitBreakerFilterType filter;
-			string alwUDP = "FltAlwUDP";
 			filter = new CircuitBreakerFilterType();
-			filter.FilterName = alwUDP + DropPort.ToString();
+			filter.FilterName = "FltAlwUDP" + DropPort.ToString();
 			filter.FilterDirection = 0;
 			filter.FilterProfile = 3; 
 			filter.FilterPacket = new CircuitBreakerPacketType();
@@ -698,11 +687,10 @@ namespace AMT_Info_Browser
 		public static CircuitBreakerFilterType GetFilterToAllowPortOnUDP(AmtSystem computer, int minAlowPort, int maxAlowPort)
 		{
 			CircuitBreakerFilterType filter;
-			string alwUDP = "FltAlwUDP";
 			filter = new CircuitBreakerFilterType();
 			// The range UDP filter's name carries no port numbers, so two such filters with
 			// different ranges share one name.
-			filter.FilterName = alwUDP;
+			filter.FilterName = "FltAlwUDP";
 			filter.FilterDirection = 0;
 			filter.FilterProfile = 3; 
 			filter.FilterPacket = new CircuitBreakerPacketType();
@@ -777,8 +765,7 @@ namespace AMT_Info_Browser
 				// while parsing.
 				settings.DtdProcessing = DtdProcessing.Prohibit;
 				settings.XmlResolver = null;
-				object o = x.Deserialize(XmlReader.Create(stm, settings));
-				return o;
+				return x.Deserialize(XmlReader.Create(stm, settings));
 			}
 			catch(Exception){}
 			return null;
@@ -798,8 +785,7 @@ namespace AMT_Info_Browser
 				stm.Write(buf,0,buf.Length);
 				stm.Seek(0,System.IO.SeekOrigin.Begin);
 				System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-				object o = bf.Deserialize(stm);
-				return o;
+				return bf.Deserialize(stm);
 			}
 			catch(Exception){}
 			// Any deserialization failure, including a buffer that is not a serialized object, is
@@ -828,8 +814,7 @@ namespace AMT_Info_Browser
 				XmlReaderSettings settings = new XmlReaderSettings();
 				settings.DtdProcessing = DtdProcessing.Prohibit;
 				settings.XmlResolver = null;
-				object o = x.Deserialize(XmlReader.Create(stm, settings));
-				return o;
+				return x.Deserialize(XmlReader.Create(stm, settings));
 			}
 			catch(Exception){}
 			return null;
