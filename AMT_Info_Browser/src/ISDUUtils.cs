@@ -63,7 +63,7 @@ namespace AMT_Info_Browser
 		private const ushort FILE_SIZE_LEN = 0x0004;
 		private const ushort FILE_NAME_MAX_LEN = 0xFF;
 		
-		public byte[] bPhysAddr = new byte[8];
+		public byte[] bPhysAddr = new byte[MAXLEN_PHYSADDR];
 
 		public static int iRowCount = 0;
 		
@@ -73,7 +73,7 @@ namespace AMT_Info_Browser
 			public uint dwIndex;
 			public uint dwPhysAddrLen;
 
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = MAXLEN_PHYSADDR)]
 			public byte[] bPhysAddr;
 			public uint dwAddr;
 			public uint dwType;
@@ -1934,7 +1934,7 @@ namespace AMT_Info_Browser
 		// access is made, to prevent the GUI freezing when a computer is missing.
 		public static bool GetNetworkStatus(AmtSystem system)
 		{
-			byte [] macAdr = new byte[6];
+			byte [] macAdr = new byte[MAX_ADAPTER_ADDRESS_LENGTH];
 			int len = macAdr.Length;
 			int retval = 0;
 			int Dest = 0;
