@@ -418,11 +418,11 @@ namespace AMT_Info_Browser
 		/// </summary>
 		/// <param name="computer"></param>
 		/// <returns>Return CircuitBreakerFilterType object.</returns>
-		public static CircuitBreakerFilterType GetFilterToAllowPortOnTCP(AmtSystem computer, int DropPort)
+		public static CircuitBreakerFilterType GetFilterToAllowPortOnTCP(AmtSystem computer, int AllowPort)
 		{
 			CircuitBreakerFilterType filter;
 			filter = new CircuitBreakerFilterType();
-			filter.FilterName = "FltAlwTCP" + DropPort.ToString();
+			filter.FilterName = "FltAlwTCP" + AllowPort.ToString();
 			filter.FilterDirection = 0;
 			filter.FilterProfile = 3;
 			filter.FilterPacket = new CircuitBreakerPacketType();
@@ -445,24 +445,24 @@ namespace AMT_Info_Browser
 			IPdesc.IPv4Desc.AddressMask = GetIPAdressString(ip_par.SubnetMask);
 			IPdesc.IPv4Desc.IPAddressDirection = 0;
 
-			// Create DropPortTCP
-			CircuitBreakerPacketTCPType DropPortTCP = new CircuitBreakerPacketTCPType();
+			// Create AllowPortTCP
+			CircuitBreakerPacketTCPType AllowPortTCP = new CircuitBreakerPacketTCPType();
 
 			// Set packet
-			DropPortTCP.IPPacket = new CircuitBreakerIPPacketType();
-			DropPortTCP.IPPacket.Item = IPdesc;
+			AllowPortTCP.IPPacket = new CircuitBreakerIPPacketType();
+			AllowPortTCP.IPPacket.Item = IPdesc;
 
 			// Set port
-			DropPortTCP.IPLayeredPort = new CircuitBreakerIPLayeredPortType();
-			DropPortTCP.IPLayeredPort.Item = null;
+			AllowPortTCP.IPLayeredPort = new CircuitBreakerIPLayeredPortType();
+			AllowPortTCP.IPLayeredPort.Item = null;
 			CircuitBreakerIPLayeredPortRangeType PortRange;
 			PortRange = new CircuitBreakerIPLayeredPortRangeType();
-			PortRange.PortMin = ushort.Parse(DropPort.ToString());
-			PortRange.PortMax = ushort.Parse(DropPort.ToString());
-			DropPortTCP.IPLayeredPort.Item = PortRange;
+			PortRange.PortMin = ushort.Parse(AllowPort.ToString());
+			PortRange.PortMax = ushort.Parse(AllowPort.ToString());
+			AllowPortTCP.IPLayeredPort.Item = PortRange;
 
 			// Set packet 
-			filter.FilterPacket.Item = DropPortTCP;
+			filter.FilterPacket.Item = AllowPortTCP;
 			return filter;
 		}
 
@@ -472,12 +472,12 @@ namespace AMT_Info_Browser
 		/// </summary>
 		/// <param name="computer"></param>
 		/// <returns>Return CircuitBreakerFilterType object.</returns>
-		public static CircuitBreakerFilterType GetFilterToAllowPortOnTCP(AmtSystem computer, int minDropPort, int maxDropPort)
+		public static CircuitBreakerFilterType GetFilterToAllowPortOnTCP(AmtSystem computer, int minAllowPort, int maxAllowPort)
 		{
 			CircuitBreakerFilterType filter;
 			filter = new CircuitBreakerFilterType();
 			// The range name embeds both bounds, for example "AlRan3260-3270".
-			filter.FilterName = "AlRan" + minDropPort.ToString() + "-" + maxDropPort.ToString();
+			filter.FilterName = "AlRan" + minAllowPort.ToString() + "-" + maxAllowPort.ToString();
 			filter.FilterDirection = 0;
 			filter.FilterProfile = 3;
 			filter.FilterPacket = new CircuitBreakerPacketType();
@@ -500,24 +500,24 @@ namespace AMT_Info_Browser
 			IPdesc.IPv4Desc.AddressMask = GetIPAdressString(ip_par.SubnetMask);
 			IPdesc.IPv4Desc.IPAddressDirection = 0;
 
-			// Create DropPortTCP
-			CircuitBreakerPacketTCPType DropPortTCP = new CircuitBreakerPacketTCPType();
+			// Create AllowPortTCP
+			CircuitBreakerPacketTCPType AllowPortTCP = new CircuitBreakerPacketTCPType();
 
 			// Set packet
-			DropPortTCP.IPPacket = new CircuitBreakerIPPacketType();
-			DropPortTCP.IPPacket.Item = IPdesc;
+			AllowPortTCP.IPPacket = new CircuitBreakerIPPacketType();
+			AllowPortTCP.IPPacket.Item = IPdesc;
 
 			// Set port
-			DropPortTCP.IPLayeredPort = new CircuitBreakerIPLayeredPortType();
-			DropPortTCP.IPLayeredPort.Item = null;
+			AllowPortTCP.IPLayeredPort = new CircuitBreakerIPLayeredPortType();
+			AllowPortTCP.IPLayeredPort.Item = null;
 			CircuitBreakerIPLayeredPortRangeType PortRange;
 			PortRange = new CircuitBreakerIPLayeredPortRangeType();
-			PortRange.PortMin = ushort.Parse(minDropPort.ToString());
-			PortRange.PortMax = ushort.Parse(maxDropPort.ToString());
-			DropPortTCP.IPLayeredPort.Item = PortRange;
+			PortRange.PortMin = ushort.Parse(minAllowPort.ToString());
+			PortRange.PortMax = ushort.Parse(maxAllowPort.ToString());
+			AllowPortTCP.IPLayeredPort.Item = PortRange;
 
 			// Set packet 
-			filter.FilterPacket.Item = DropPortTCP;
+			filter.FilterPacket.Item = AllowPortTCP;
 			return filter;
 		}
 
@@ -553,20 +553,20 @@ namespace AMT_Info_Browser
 			IPdesc.IPv4Desc.AddressMask = GetIPAdressString(ip_par.SubnetMask);
 			IPdesc.IPv4Desc.IPAddressDirection = 0;
 
-			// Create DropPortTCP
-			CircuitBreakerPacketTCPType DropPortTCP = new CircuitBreakerPacketTCPType();
+			// Create AllowPortTCP
+			CircuitBreakerPacketTCPType AllowPortTCP = new CircuitBreakerPacketTCPType();
 
 			// Set packet
-			DropPortTCP.IPPacket = new CircuitBreakerIPPacketType();
-			DropPortTCP.IPPacket.Item = IPdesc;
+			AllowPortTCP.IPPacket = new CircuitBreakerIPPacketType();
+			AllowPortTCP.IPPacket.Item = IPdesc;
 
 			// Set port
-			DropPortTCP.IPLayeredPort = new CircuitBreakerIPLayeredPortType();
+			AllowPortTCP.IPLayeredPort = new CircuitBreakerIPLayeredPortType();
 			// No port item is set, so the TCP filter does not narrow by port.
-			DropPortTCP.IPLayeredPort.Item = null;
+			AllowPortTCP.IPLayeredPort.Item = null;
 
 			// Set packet 
-			filter.FilterPacket.Item = DropPortTCP;
+			filter.FilterPacket.Item = AllowPortTCP;
 			return filter;
 		}
 
@@ -631,11 +631,11 @@ namespace AMT_Info_Browser
 		/// </summary>
 		/// <param name="computer"></param>
 		/// <returns>Return CircuitBreakerFilterType object.</returns>
-		public static CircuitBreakerFilterType GetFilterToAllowPortOnUDP(AmtSystem computer, int DropPort)
+		public static CircuitBreakerFilterType GetFilterToAllowPortOnUDP(AmtSystem computer, int AllowPort)
 		{
 			CircuitBreakerFilterType filter;
 			filter = new CircuitBreakerFilterType();
-			filter.FilterName = "FltAlwUDP" + DropPort.ToString();
+			filter.FilterName = "FltAlwUDP" + AllowPort.ToString();
 			filter.FilterDirection = 0;
 			filter.FilterProfile = 3; 
 			filter.FilterPacket = new CircuitBreakerPacketType();
@@ -658,24 +658,24 @@ namespace AMT_Info_Browser
 			IPdesc.IPv4Desc.AddressMask = GetIPAdressString(ip_par.SubnetMask);
 			IPdesc.IPv4Desc.IPAddressDirection = 0;
 
-			// Create DropPortUDP
-			CircuitBreakerPacketUDPType DropPortUDP = new CircuitBreakerPacketUDPType();
+			// Create AllowPortUDP
+			CircuitBreakerPacketUDPType AllowPortUDP = new CircuitBreakerPacketUDPType();
 
 			// Set packet
-			DropPortUDP.IPPacket = new CircuitBreakerIPPacketType();
-			DropPortUDP.IPPacket.Item = IPdesc;
+			AllowPortUDP.IPPacket = new CircuitBreakerIPPacketType();
+			AllowPortUDP.IPPacket.Item = IPdesc;
 
 			// Set port
-			DropPortUDP.IPLayeredPort = new CircuitBreakerIPLayeredPortType();
-			DropPortUDP.IPLayeredPort.Item = null;
+			AllowPortUDP.IPLayeredPort = new CircuitBreakerIPLayeredPortType();
+			AllowPortUDP.IPLayeredPort.Item = null;
 			CircuitBreakerIPLayeredPortRangeType PortRange;
 			PortRange = new CircuitBreakerIPLayeredPortRangeType();
-			PortRange.PortMin = ushort.Parse(DropPort.ToString());
-			PortRange.PortMax = ushort.Parse(DropPort.ToString());
-			DropPortUDP.IPLayeredPort.Item = PortRange;
+			PortRange.PortMin = ushort.Parse(AllowPort.ToString());
+			PortRange.PortMax = ushort.Parse(AllowPort.ToString());
+			AllowPortUDP.IPLayeredPort.Item = PortRange;
 
 			// Set packet 
-			filter.FilterPacket.Item = DropPortUDP;
+			filter.FilterPacket.Item = AllowPortUDP;
 			return filter;
 		}
 
@@ -713,24 +713,24 @@ namespace AMT_Info_Browser
 			IPdesc.IPv4Desc.AddressMask = GetIPAdressString(ip_par.SubnetMask);
 			IPdesc.IPv4Desc.IPAddressDirection = 0;
 
-			// Create DropPortUDP
-			CircuitBreakerPacketUDPType DropPortUDP = new CircuitBreakerPacketUDPType();
+			// Create AllowPortUDP
+			CircuitBreakerPacketUDPType AllowPortUDP = new CircuitBreakerPacketUDPType();
 
 			// Set packet
-			DropPortUDP.IPPacket = new CircuitBreakerIPPacketType();
-			DropPortUDP.IPPacket.Item = IPdesc;
+			AllowPortUDP.IPPacket = new CircuitBreakerIPPacketType();
+			AllowPortUDP.IPPacket.Item = IPdesc;
 
 			// Set port
-			DropPortUDP.IPLayeredPort = new CircuitBreakerIPLayeredPortType();
-			DropPortUDP.IPLayeredPort.Item = null;
+			AllowPortUDP.IPLayeredPort = new CircuitBreakerIPLayeredPortType();
+			AllowPortUDP.IPLayeredPort.Item = null;
 			CircuitBreakerIPLayeredPortRangeType PortRange;
 			PortRange = new CircuitBreakerIPLayeredPortRangeType();
 			PortRange.PortMin = ushort.Parse(minAlowPort.ToString());
 			PortRange.PortMax = ushort.Parse(maxAlowPort.ToString());
-			DropPortUDP.IPLayeredPort.Item = PortRange;
+			AllowPortUDP.IPLayeredPort.Item = PortRange;
 
 			// Set packet 
-			filter.FilterPacket.Item = DropPortUDP;
+			filter.FilterPacket.Item = AllowPortUDP;
 			return filter;
 		}
 		#endregion
@@ -2171,7 +2171,7 @@ namespace AMT_Info_Browser
 		/// </summary>
 		
 		// Create font
-		private static Font TIMES_NEW_ROMAN_SIZE_10 = new Font("TIMES NEW ROMAN", 12);
+		private static Font TIMES_NEW_ROMAN_SIZE_12 = new Font("TIMES NEW ROMAN", 12);
 
 		/// <summary>
 		/// MeasureString reports how many characters fit inside the margins. Those characters are
@@ -2183,11 +2183,11 @@ namespace AMT_Info_Browser
 			int linesFitted = 0;
 			
 			// Find the size of the string.
-			e.Graphics.MeasureString(strAssetsAndPoliciesToPrint, TIMES_NEW_ROMAN_SIZE_10, e.MarginBounds.Size,
+			e.Graphics.MeasureString(strAssetsAndPoliciesToPrint, TIMES_NEW_ROMAN_SIZE_12, e.MarginBounds.Size,
 				StringFormat.GenericTypographic, out charsFitted, out linesFitted);
 
 			// Draw the page.
-			e.Graphics.DrawString(strAssetsAndPoliciesToPrint, TIMES_NEW_ROMAN_SIZE_10, Brushes.Black, 
+			e.Graphics.DrawString(strAssetsAndPoliciesToPrint, TIMES_NEW_ROMAN_SIZE_12, Brushes.Black, 
 				e.MarginBounds, StringFormat.GenericTypographic);
 
 			// Remove the portion of the string that has been printed.
@@ -2200,11 +2200,11 @@ namespace AMT_Info_Browser
 		public static void DrawColumnHeader(object sender, DrawListViewColumnHeaderEventArgs e)
 		{
 			Rectangle rect = e.Bounds;
-			Brush blueBrush = new SolidBrush(Color.FromArgb(254, 251, 196));
+			Brush yellowBrush = new SolidBrush(Color.FromArgb(254, 251, 196));
 			Pen blackPen = new Pen(Color.Black);
 			Graphics g = e.Graphics;
 
-			g.FillRectangle( blueBrush , rect );
+			g.FillRectangle( yellowBrush , rect );
 			
 			// The rectangle is grown by one pixel and shortened by two so that neighbouring
 			// headers share border lines.
@@ -2212,7 +2212,7 @@ namespace AMT_Info_Browser
 			rect.Height = rect.Height -2 ;
 			g.DrawRectangle( blackPen , rect );
 
-			blueBrush.Dispose();
+			yellowBrush.Dispose();
 			blackPen.Dispose();
 			
 			using(StringFormat sf = new StringFormat())
@@ -2248,12 +2248,12 @@ namespace AMT_Info_Browser
 				}
 				// Now color the cells
 				Rectangle rect = e.Bounds;
-				Brush butterscotch = new SolidBrush( Color.FromArgb(230, 230, 230));
+				Brush greyBrush = new SolidBrush( Color.FromArgb(230, 230, 230));
 				Graphics g = e.Graphics;
 				// Even rows get the grey background, which gives alternating row shading.
 				if( e.ItemIndex % 2 == 0)
-					g.FillRectangle( butterscotch, rect );
-				butterscotch.Dispose();
+					g.FillRectangle( greyBrush, rect );
+				greyBrush.Dispose();
 
 				int x,y;
 				ListViewItem item = e.Item;
